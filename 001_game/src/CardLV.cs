@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CardLV : MonoBehaviour {
+
+    public UISprite LVsprite;
+    public UILabel LVlabel;
+}

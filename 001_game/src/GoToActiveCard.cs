@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoToActiveCard : MonoBehaviour {
+
+	void ActiveCard()
+	{
+		Application.LoadLevelAsync("ActiveCard");
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using Card;
+using Fight;
+public class ItemCardClick : MonoBehaviour {
+	public string ID;
+	public static string ClickID;
+	public static bool IsDestory;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	void OnClick() {
+	
+		ClickID = ID;
+		IsDestory = true;
+		Debug.Log ("Item le");
+		
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Perm
+{
+    public List<int> item = new List<int>();
+}

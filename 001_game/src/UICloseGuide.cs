@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UICloseGuide : MonoBehaviour {
+
+	void CloseGuide(){
+		gameObject.SetActiveRecursively(false);
+	}
+}

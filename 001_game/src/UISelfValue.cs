@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UISelfValue : MonoBehaviour {
+
+    public UILabel RankLevel;
+    public UILabel RankName;
+    public UILabel RankScore;
+    public UILabel RankIndex;
+    public UISprite RankIcon;
+}
