@@ -682,7 +682,7 @@ public class SqlManager
         {
             MethodInfo method = type.GetMethod("");
 
-            Object[] parameters = new object[] { db, s };
+            object[] parameters = new object[] { db, s };
             obj = Activator.CreateInstance(type, parameters);
             type.GetMethod("Step").Invoke(obj, null);
             GlobleManager.playerinfo.opennum = Convert.ToInt16(type.GetMethod("").Invoke(obj,null));

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Mono.Data.Sqlite;
 
 public class test1 : MonoBehaviour {
 	

@@ -1,0 +1,88 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>The host's commands: wait, send, key, type, show, quit.</summary>
+    public class Shell
+    {
+        public bool Finished { get { return quit || Player.QuitRequested; } }
+        bool quit;
+
+        public Shell(string dataFolder)
+        {
+            Directory.CreateDirectory(dataFolder);
+            Player.Reset();
+            Application.persistentDataPath = dataFolder;
+            Player.SceneBuilder = Scenes.Build;
+            Player.LoadScene("Logo");
+        }
+
+        public string Execute(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) return string.Empty;
+            switch (words[0])
+            {
+                case "wait":
+                    Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    return string.Empty;
+                case "send":
+                    Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null);
+                    return string.Empty;
+                case "key":
+                    Input.Press(Enum.Parse<KeyCode>(words[1]));
+                    Player.Frame();
+                    return string.Empty;
+                case "type":
+                    Find(words[1]).GetComponent<UILabel>().text = line.Trim().Split(new[] { ' ' }, 3)[2];
+                    return string.Empty;
+                case "show":
+                    return Show(words.Length > 1 ? Find(words[1]) : null);
+                case "quit":
+                    quit = true;
+                    return string.Empty;
+                default:
+                    return "unknown command: " + words[0];
+            }
+        }
+
+        /// <summary>The active object of that name (NAME#N: the Nth, from 1).</summary>
+        static GameObject Find(string name)
+        {
+            string[] parts = name.Split('#');
+            int index = parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0;
+            GameObject found = Player.SceneObjects().Where(g => g.activeInHierarchy && g.name == parts[0]).ElementAtOrDefault(index);
+            if (found == null) throw new ArgumentException("no active object named " + name);
+            return found;
+        }
+
+        /// <summary>The scene's active objects, indented by depth, with their labels, sprites,
+        /// sliders and checkboxes.</summary>
+        static string Show(GameObject root)
+        {
+            var text = new StringBuilder("scene " + Player.SceneName + "\n");
+            foreach (GameObject go in root != null ? new[] { root } : Player.SceneObjects().Where(g => g.transform.parent == null).ToArray())
+                Show(go, 0, text);
+            return text.ToString().TrimEnd();
+        }
+        static void Show(GameObject go, int depth, StringBuilder text)
+        {
+            if (!go.activeInHierarchy) return;
+            text.Append(new string(' ', depth * 2)).Append(go.name);
+            foreach (Component c in go.GetComponentsInChildren<Component>().Where(c => c.gameObject == go))
+            {
+                if (c is UILabel l) text.Append(" label=\"").Append(l.text).Append('"');
+                if (c is UISprite s && s.spriteName != null) text.Append(" sprite=").Append(s.spriteName);
+                if (c is UISlider sl) text.Append(" slider=").Append(sl.sliderValue.ToString("0.##", CultureInfo.InvariantCulture));
+                if (c is UICheckbox cb) text.Append(cb.isChecked ? " [x]" : " [ ]");
+            }
+            text.Append('\n');
+            foreach (Transform child in go.transform) Show(child.gameObject, depth + 1, text);
+        }
+    }
+}
