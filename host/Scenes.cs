@@ -16,6 +16,15 @@ namespace Host
             ["Loading"] = () => Add<Loading>("Loading"),
             ["MainMenu"] = MainMenu,
             ["Rank"] = () => { },
+            ["ChooseSPTTanxian"] = () => { },
+            ["CardGroup"] = () => { },
+            ["ARCardGroup"] = () => { },
+            ["FighterSecond"] = () => { },
+            ["FighterAR"] = () => { },
+            ["FreeFight"] = () => { },
+            ["ARExperience"] = () => { },
+            ["ActiveCard"] = () => { },
+            ["HandBook"] = () => { },
         };
 
         public static bool Build(string name)
@@ -41,6 +50,15 @@ namespace Host
             return go;
         }
 
+        /// <summary>A hidden prefab that the scripts clone: a placeholder, so its clones come up shown.</summary>
+        static GameObject Prefab(string name, params Type[] components)
+        {
+            var go = Panel(name);
+            go.placeholder = true;
+            foreach (Type type in components) go.AddComponent(type);
+            return go;
+        }
+
         static void MainMenu()
         {
             var menu = Add<MainMenuUI>("MainMenuUI");
@@ -55,7 +73,12 @@ namespace Host
             for (int i = 0; i < 5; i++) menu.showInstruction[i] = Add<UICloseGuide>("showInstruction" + i, active: false).gameObject;
             Add<AudioOnOff>("Main Camera", "MainCamera");
             Add<UpdateVitality>("UpdateVitality", "Vitality");
-            Add<UIgetplayerinfo>("UIgetplayerinfo");
+            var info = Add<UIgetplayerinfo>("UIgetplayerinfo");
+            info.ModifyShow = Panel("ModifyShow", info.gameObject);
+            info.ModifyIcon = Panel("ModifyIcon", info.gameObject);
+            info.UIGrid = Add<UIGrid>("IconGrid", parent: Add<UIPanel>("IconPanel", parent: info.ModifyIcon).gameObject).gameObject;
+            info.IconItem = Prefab("IconItem", typeof(UISprite), typeof(UICheckbox), typeof(UIButtonSound), typeof(UIButtonMessageWithInt));
+            info.IconItem.GetComponent<UIButtonMessageWithInt>().functionName = "SetIconIndex";
             Add<MainSceneUpdateView>("MainSceneUpdateView");
             Add<GoToActiveCard>("GoToActiveCard");
             Add<UIGameSoundSetting>("UIGameSoundSetting");
