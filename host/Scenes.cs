@@ -17,14 +17,14 @@ namespace Host
             ["MainMenu"] = MainMenu,
             ["Rank"] = () => { },
             ["ChooseSPTTanxian"] = () => { },
-            ["CardGroup"] = () => { },
+            ["CardGroup"] = CardGroup,
             ["ARCardGroup"] = () => { },
             ["FighterSecond"] = () => { },
             ["FighterAR"] = () => { },
             ["FreeFight"] = () => { },
             ["ARExperience"] = () => { },
             ["ActiveCard"] = () => { },
-            ["HandBook"] = () => { },
+            ["HandBook"] = HandBook,
         };
 
         public static bool Build(string name)
@@ -59,6 +59,15 @@ namespace Host
             return go;
         }
 
+        /// <summary>A card prefab's level badge, hidden until a script shows it.</summary>
+        static GameObject WithLevel(GameObject card)
+        {
+            var level = card.GetComponent<CardLV>();
+            level.LVsprite = Add<UISprite>("LVsprite", parent: card, active: false);
+            level.LVlabel = Add<UILabel>("LVlabel", parent: card, active: false);
+            return card;
+        }
+
         static void MainMenu()
         {
             var menu = Add<MainMenuUI>("MainMenuUI");
@@ -84,6 +93,57 @@ namespace Host
             Add<UIGameSoundSetting>("UIGameSoundSetting");
             Add<UIPlayInfoSetting>("UIPlayInfoSetting");
             Add<GameSoundControl>("GameSoundControl");
+        }
+    
+
+        /// <summary>Deck editing (from the main menu) or picking a deck to fight (from ChooseSPTTanxian):
+        /// CardGroupCtrl and SelectCard share one object and the two views.</summary>
+        static void CardGroup()
+        {
+            var group = Add<CardGroupCtrl>("CardGroupCtrl", active: false);
+            var select = group.gameObject.AddComponent<SelectCard>();
+            group.cardGroupView = select.cardGroupView = Panel("cardGroupView", active: true);
+            group.cardSelectView = select.cardSelectView = Panel("cardSelectView", active: true);
+            group.cardSelectView.transform.localPosition = new Vector3(-1500f, 0f, 0f);
+            group.cardGridUI = Add<UIGrid>("GroupGrid", parent: group.cardGroupView).transform;
+            group.cardShowView = Panel("cardShowView");
+            group.gridUI = Add<UIGrid>("ShowGrid", parent: group.cardShowView).transform;
+            group.delWarn = Panel("delWarn");
+            group.cardGroupItem = Prefab("GroupItem", typeof(UISprite), typeof(UIButtonSound), typeof(UIButtonMessageWithInt));
+            var delete = Add<UIButtonMessageWithInt>("delCardGroup", parent: group.cardGroupItem, active: false);
+            delete.functionName = "OnDelCardGroupWarn";
+            group.cardGroupItem.GetComponent<UIButtonMessageWithInt>().checkBox = delete.gameObject;
+            group.cardItemCheck = WithLevel(Prefab("GroupCardItem", typeof(UISprite), typeof(CardLV)));
+
+            select.lableUI = new[] { Add<UILabel>("costLabel", parent: group.cardSelectView) };
+            select.tabListParent = new Transform[3];
+            for (int i = 0; i < 3; i++) select.tabListParent[i] = Add<UIGrid>("TabList" + i, parent: group.cardSelectView).transform;
+            select.smallListParent = Add<UIGrid>("SmallList", parent: Add<UIPanel>("SmallPanel", parent: group.cardSelectView).gameObject).transform;
+            select.smallRefresh = select.smallListParent.parent.GetComponent<UIPanel>();
+            select.cardItemCheck = WithLevel(Prefab("SelectCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes), typeof(CardLV)));
+            select.smallItemCheck = Prefab("SmallCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes));
+            select.smallItemCheck.GetComponent<UICheckboxControlledObjectSendMes>().functionName = "OnRemoveSelect";
+            select.warnInfo = new GameObject[Player.PlaceholderArrayLength];
+            for (int i = 0; i < select.warnInfo.Length; i++) select.warnInfo[i] = Panel("warnInfo" + i);
+            group.gameObject.SetActive(true);
+        }
+
+        static void HandBook()
+        {
+            var book = Add<HandBookCtrl>("HandBookCtrl", active: false);
+            book.cardItemCheck = WithLevel(Prefab("BookCardItem", typeof(UISprite), typeof(UIButtonSound), typeof(UIButtonMessageWithStruct), typeof(CardLV)));
+            book.cardItemCheck.GetComponent<UIButtonMessageWithStruct>().functionName = "showcardinfo";
+            book.tabListParent = new Transform[3];
+            for (int i = 0; i < 3; i++) book.tabListParent[i] = Add<UIGrid>("BookList" + i).transform;
+            book.showInfo = new[] { Add<ShowSpriteCardInfo>("SpriteInfo", active: false).gameObject,
+                Add<ShowSkillCardInfo>("SkillInfo", active: false).gameObject, Add<ShowItemCardInfo>("ItemInfo", active: false).gameObject };
+            book.BuyedBtn = Panel("BuyedBtn", active: true);
+            book.BuyedWarn = new GameObject[4];
+            for (int i = 0; i < 4; i++) book.BuyedWarn[i] = Panel("BuyedWarn" + i);
+            book.gameObject.SetActive(true);
+            var tabs = Add<SelcetCard>("SelcetCard");
+            tabs.Book = new[] { Panel("SpriteBook", active: true), Panel("ItemCardBook"), Panel("SkillCardBook") };
+            Add<CardAni>("CardAni", parent: book.showInfo[0]).Card_panel = book.showInfo[0];
         }
     }
 }
