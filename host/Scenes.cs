@@ -16,10 +16,10 @@ namespace Host
             ["Loading"] = () => Add<Loading>("Loading"),
             ["MainMenu"] = MainMenu,
             ["Rank"] = () => { },
-            ["ChooseSPTTanxian"] = () => { },
+            ["ChooseSPTTanxian"] = ChooseSPTTanxian,
             ["CardGroup"] = CardGroup,
             ["ARCardGroup"] = () => { },
-            ["FighterSecond"] = () => { },
+            ["FighterSecond"] = FighterSecond,
             ["FighterAR"] = () => { },
             ["FreeFight"] = () => { },
             ["ARExperience"] = () => { },
@@ -144,6 +144,33 @@ namespace Host
             var tabs = Add<SelcetCard>("SelcetCard");
             tabs.Book = new[] { Panel("SpriteBook", active: true), Panel("ItemCardBook"), Panel("SkillCardBook") };
             Add<CardAni>("CardAni", parent: book.showInfo[0]).Card_panel = book.showInfo[0];
+        }
+    
+
+        static void ChooseSPTTanxian()
+        {
+            Add<SPTTanXianUICtrl>("SPTTanXianUICtrl");
+            var type = Add<TypeSeclect>("TypeSeclect", active: false);
+            type.Boss_panel = Add<UIPanel>("Boss_panel");
+            type.UIGrid = Add<UIGrid>("BossGrid", parent: type.Boss_panel.gameObject).gameObject;
+            type.iconSprite = Prefab("iconSprite", typeof(UISprite), typeof(UILabel));
+            type.Explore_panel = Add<UIPanel>("Explore_panel");
+            type.Monster_icon = Prefab("Monster_icon", typeof(UISprite), typeof(UILabel));
+            type.Monster_icon.transform.parent = type.Explore_panel.transform;
+            type.gameObject.SetActive(true);
+        }
+
+        /// <summary>The turn-based fight without AR.</summary>
+        static void FighterSecond()
+        {
+            var ui = Add<UIControl>("UIControl", active: false);
+            ui.notARMode = true;
+            ui.choosePanel = Panel("choosePanel");
+            ui.uiGrid = Add<UIGrid>("ChooseGrid", parent: Add<UIPanel>("ChoosePanel", parent: ui.choosePanel).gameObject).gameObject;
+            ui.cardPre = Prefab("ChooseCard", typeof(UISprite), typeof(UIButtonMessageWithString));
+            ui.gameObject.SetActive(true);
+            Add<FightRoundCtrl>("FightRoundCtrl");
+            Add<AnimationCtrlTest>("AnimationCtrlTest").ResponseFlag = true;
         }
     }
 }
