@@ -20,8 +20,8 @@ public class SQLiteDB
     {
         using (SqliteCommand command = connection.CreateCommand())
         {
-            command.CommandText = "PRAGMA key = $key";
-            command.Parameters.AddWithValue("$key", key);
+            // A pragma takes no bound parameters, so the key goes in as a quoted literal.
+            command.CommandText = "PRAGMA key = '" + key.Replace("'", "''") + "'";
             command.ExecuteNonQuery();
         }
     }
@@ -53,8 +53,28 @@ public class SQLiteQuery
 
     public bool Step()
     {
-        if (reader == null) reader = command.ExecuteReader();
+        if (reader == null)
+        {
+            if (command.Parameters.Count > 0) command.CommandText = NumberPlaceholders(command.CommandText);
+            reader = command.ExecuteReader();
+        }
         return reader.Read();
+    }
+
+    /// <summary>Gives each ? outside quotes its number (?1, ?2 ...), the form the provider binds by.</summary>
+    static string NumberPlaceholders(string sql)
+    {
+        var text = new System.Text.StringBuilder();
+        char quote = '\0';
+        int n = 0;
+        foreach (char c in sql)
+        {
+            if (quote != '\0') { if (c == quote) quote = '\0'; }
+            else if (c == '\'' || c == '"') quote = c;
+            else if (c == '?') { text.Append('?').Append(++n); continue; }
+            text.Append(c);
+        }
+        return text.ToString();
     }
 
     public string GetString(string column)

@@ -17,9 +17,9 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, A, Space, Escape, Return }
+    public enum KeyCode { None, A, Space, Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
     public struct Touch
     {
         public TouchPhase phase;
@@ -44,7 +44,7 @@ namespace UnityEngine
         public static int height { get { return 640; } }
     }
 
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { IPhonePlayer, Android }
 
     public static class Application
     {

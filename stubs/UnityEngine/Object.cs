@@ -137,7 +137,6 @@ namespace UnityEngine
 
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
         public static GameObject Find(string name)
@@ -170,7 +169,6 @@ namespace UnityEngine
         }
         public Animation animation { get { return gameObject.animation; } }
         public Renderer renderer { get { return gameObject.renderer; } }
-        public Collider collider { get { return gameObject.collider; } }
         public AudioSource audio { get { return gameObject.audio; } }
     }
 
@@ -197,7 +195,6 @@ namespace UnityEngine
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             return Player.StartCoroutine(this, routine, methodName);
         }
-        public void StopCoroutine(string methodName) { Player.StopCoroutines(this, methodName); }
         public void StopAllCoroutines() { Player.StopCoroutines(this, null); }
         public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
         public void CancelInvoke() { Player.CancelInvoke(this, null); }
@@ -224,9 +221,8 @@ namespace UnityEngine
                 Player.ActiveChanged(gameObject, was);
             }
         }
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
+        internal Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal string Path() { return (_parent == null ? "" : _parent.Path()) + "/" + name; }
