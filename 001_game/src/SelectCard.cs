@@ -278,6 +278,8 @@ public class SelectCard : MonoBehaviour {
 	}
 	
 	public void ClearTempGroup(){
+		//保存过的卡组已放入CardGroupMgr，另起新的临时卡组
+		_tempGroup = new Fight.CardGroup();
 		for(int i = _selectedItem.Count - 1; i >= 0;i--){
 			_selectedItem[i].GetComponent<UICheckbox>().isChecked = false;
 		}

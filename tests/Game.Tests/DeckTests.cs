@@ -67,6 +67,12 @@ namespace Game.Tests
                 Assert.True(Get("warnInfo7").activeSelf);
                 game.Run("send CardGroupCtrl SureFunc 3\nwait 0.1");
                 Assert.Equal(new[] { "卡组", "卡组", "空白添加", "空白添加", "空白添加" }, Clones("GroupItem").Select(s => s.GetComponent<UISprite>().spriteName));
+                game.Run("wait 1");
+                Assert.Equal(new Vector3(-1500f, 0f, 0f), Get("cardSelectView").transform.localPosition);
+                // starting the next deck leaves the saved one as it is
+                game.Run("send CardGroupCtrl OnAddCardGroup 2\nwait 0.1");
+                Assert.Equal(2, CardGroupMgr.group[1].spriteCard.Count);
+                Assert.Empty(Small());
                 var sql = new SqlManager();
                 sql.OpenSql(sql.DataBaseName);
                 var read = new CardGroupMgr(sql);
@@ -74,8 +80,6 @@ namespace Game.Tests
                 Assert.Equal(new[] { "NO_003", "NO_004" }, CardGroupMgr.group[1].spriteCard.Select(c => c.id));
                 Assert.Equal("Seer_Skill_Heal", CardGroupMgr.group[1].skillCard.Single().id);
                 Assert.Equal(6, CardGroupMgr.group[1].cardGroupCost);
-                game.Run("wait 1");
-                Assert.Equal(new Vector3(-1500f, 0f, 0f), Get("cardSelectView").transform.localPosition);
             }
         }
 
