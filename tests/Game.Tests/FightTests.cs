@@ -127,6 +127,7 @@ namespace Game.Tests
                 game.Run("wait 1.2");
                 FightDate me = GlobleManager.PlayerList[0], enemy = GlobleManager.EnemyList[0];
                 int hp = enemy.curHp;
+                UIControl.FightDef = 1; // static: a defence left pending by an earlier fight would halve it
                 // [草] attacking [水]: the table's 200 doubles the damage
                 int expected = (int)((me.level * 2f / 5f + 2f) * 1f * me.ATK / enemy.DEF / 1 * 2f * 5f);
                 Messenger.Broadcast("Player_Atk");
@@ -160,6 +161,30 @@ namespace Game.Tests
                 Assert.Empty(CardGroupMgr.currGroup.itemCard);
                 game.Run("wait 0.1\nsend UIControl SetChooseAction 5\nwait 0.1");
                 Assert.Equal("没有卡牌", Clones("ChooseCard").Single().GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        [Fact]
+        public void PowerAndSwitchRunThroughTheRoundQueue()
+        {
+            using (var game = InFight(false, (3, 4)))
+            {
+                var ui = game.Find<UIControl>("UIControl");
+                game.Run("wait 1.2\nsend UIControl SetChooseAction 4\nwait 8");
+                Assert.Equal("15/60", ui.MPnum[0].text);
+                Assert.True(ui.Btn_ChooseAction.activeSelf);
+                game.Run("send UIControl SetChooseAction 6");
+                var choice = Clones("ChooseCard").Single();
+                Assert.Equal("NO_002", choice.GetComponent<UISprite>().spriteName);
+                choice.SendMessage("OnClick");
+                Assert.Equal("小火猴", ui.name[0].text);
+                game.Run("wait 8");
+                Assert.True(GlobleManager.FightSprite["P_NO_002"].activeSelf);
+                Assert.False(GlobleManager.FightSprite["P_NO_001"].activeSelf);
+                // a fallen sprite is offered greyed and can't be chosen
+                GlobleManager.PlayerList[1].curHp = 0;
+                game.Run("send UIControl SetChooseAction 6\nwait 0.1");
+                Assert.False(Clones("ChooseCard").Single().GetComponent<UIButtonMessageWithString>().enabled);
             }
         }
 
