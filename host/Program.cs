@@ -15,8 +15,15 @@ namespace Host
             string line;
             while (!shell.Finished && (line = Console.ReadLine()) != null)
             {
-                string output = shell.Execute(line);
-                if (output.Length > 0) Console.WriteLine(output);
+                try
+                {
+                    string output = shell.Execute(line);
+                    if (output.Length > 0) Console.WriteLine(output);
+                }
+                catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+                {
+                    Console.WriteLine("error: " + e.Message);
+                }
             }
         }
     }
