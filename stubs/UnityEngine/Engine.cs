@@ -131,7 +131,6 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool Play() { return Play("default"); }
         public bool Play(string name)
         {
             AnimationState s = this[name];

@@ -188,14 +188,14 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             MethodInfo m = Player.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return Player.StartCoroutine(this, routine, methodName);
+            return Player.StartCoroutine(this, routine);
         }
-        public void StopAllCoroutines() { Player.StopCoroutines(this, null); }
+        public void StopAllCoroutines() { Player.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
         public void CancelInvoke() { Player.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }

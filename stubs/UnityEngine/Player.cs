@@ -35,7 +35,6 @@ namespace UnityEngine
         class Routine
         {
             public MonoBehaviour owner;
-            public string name;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public object wait;
             public float until;
@@ -165,7 +164,7 @@ namespace UnityEngine
             if (!mb.live) return;
             mb.live = false;
             Call(mb, "OnDisable");
-            StopCoroutines(mb, null);
+            StopCoroutines(mb);
         }
 
         /// <summary>Fills the public scene references that a script leaves unset with blank
@@ -220,7 +219,7 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(mb, args);
-                if (result is IEnumerator e) StartCoroutine(mb, e, null);
+                if (result is IEnumerator e) StartCoroutine(mb, e);
             }
             catch (TargetInvocationException ex) { Report(ex.InnerException); }
             return true;
@@ -247,9 +246,9 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- coroutines and Invoke
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var r = new Routine { owner = owner, name = name };
+            var r = new Routine { owner = owner };
             r.stack.Push(routine);
             routines.Add(r);
             Step(r);
@@ -287,9 +286,9 @@ namespace UnityEngine
                 return;
             }
         }
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            routines.RemoveAll(r => r.owner == owner && (name == null || r.name == name));
+            routines.RemoveAll(r => r.owner == owner);
         }
         internal static void Invoke(MonoBehaviour owner, string name, float time)
         {
@@ -329,7 +328,7 @@ namespace UnityEngine
         {
             Sleep(mb);
             if (mb.awoken) Call(mb, "OnDestroy");
-            StopCoroutines(mb, null);
+            StopCoroutines(mb);
             CancelInvoke(mb, null);
         }
 
