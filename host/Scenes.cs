@@ -76,6 +76,11 @@ namespace Host
             menu.xxStar = Add<UILabel>("xxStar", parent: menu.showAreaInfo);
             menu.bossIcon = Add<UISprite>("bossIcon", parent: menu.showAreaInfo).gameObject;
             menu.UIGridParent = Add<UIGrid>("AreaGrid", parent: Add<UIPanel>("AreaPanel", parent: menu.showAreaInfo).gameObject).gameObject;
+            menu.soundBtn = Add<UIImageButton>("soundBtn").gameObject;
+            menu.soundBtn.AddComponent<UISprite>();
+            var sound = menu.soundBtn.AddComponent<UIButtonMessage>();
+            sound.target = menu.gameObject;
+            sound.functionName = "SetSoundOnOff";
             menu.Guide_Star = Add<UICloseGuide>("Guide_Star", active: false).gameObject;
             menu.Guide_Info = Add<UICloseGuide>("Guide_Info", active: false).gameObject;
             menu.showInstruction = new GameObject[5];
@@ -86,6 +91,11 @@ namespace Host
             info.ModifyShow = Panel("ModifyShow", info.gameObject);
             info.ModifyIcon = Panel("ModifyIcon", info.gameObject);
             info.UIGrid = Add<UIGrid>("IconGrid", parent: Add<UIPanel>("IconPanel", parent: info.ModifyIcon).gameObject).gameObject;
+            info.sure = Add<UIImageButton>("sure", parent: info.ModifyShow);
+            info.sure.gameObject.AddComponent<UISprite>();
+            var modify = info.sure.gameObject.AddComponent<UIButtonMessageWithInt>();
+            modify.target = info.gameObject;
+            modify.functionName = "ModifyName";
             info.IconItem = Prefab("IconItem", typeof(UISprite), typeof(UICheckbox), typeof(UIButtonSound), typeof(UIButtonMessageWithInt));
             info.IconItem.GetComponent<UIButtonMessageWithInt>().functionName = "SetIconIndex";
             Add<MainSceneUpdateView>("MainSceneUpdateView");

@@ -39,7 +39,8 @@ namespace Host
                     Player.Frame();
                     return string.Empty;
                 case "type":
-                    Find(words[1]).GetComponent<UILabel>().text = line.Trim().Split(new[] { ' ' }, 3)[2];
+                    string[] typed = line.Trim().Split(new[] { ' ' }, 3);
+                    Find(words[1]).GetComponent<UILabel>().text = typed.Length > 2 ? typed[2] : string.Empty;
                     return string.Empty;
                 case "show":
                     return Show(words.Length > 1 ? Find(words[1]) : null);

@@ -663,9 +663,9 @@ public class SqlManager
         }
         r.Release();
         CloseSql();
-        // Only the Hours and Minutes parts of the span are combined, e.g. 2 h 5 min gives 125;
+        // The span's whole minutes, days included, e.g. 1 day 5 min gives 1445;
         // with no row the span stays zero and the result is 0.
-        return ts.Hours * 60 + ts.Minutes;
+        return (int)ts.TotalMinutes;
     }
 
     public void FunctionCalc()

@@ -42,8 +42,8 @@ public class UpdateVitality : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         TimeSpan timeDif = DateTime.Now - Convert.ToDateTime(strTime);
-        // More than 5 whole minutes means at least 6; for example, 7 minutes adds 7/5 = 1 point.
-        minites = timeDif.Hours*60 + timeDif.Minutes;
+        // More than 5 whole minutes (days included) means at least 6; for example, 7 minutes adds 7/5 = 1 point.
+        minites = (int)timeDif.TotalMinutes;
         if (minites > 5) {
             StartCoroutine(ChangeSqlDate());
         }

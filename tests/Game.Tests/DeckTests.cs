@@ -162,7 +162,7 @@ namespace Game.Tests
                 items[1].SendMessage("OnClick");
                 var info = Get("SpriteInfo").GetComponent<ShowSpriteCardInfo>();
                 Assert.True(info.gameObject.activeSelf);
-                Assert.Equal("小火猴", info.name.text);
+                Assert.Equal("精灵二", info.name.text);
                 Assert.Equal("初级精灵", info.grade.text);
                 Assert.Equal("attr_3", info.attr.spriteName);
                 Assert.Equal(((int)(((52 * 2 + 5 + 63) * 6 * 1.0f / 100 + 5) * 10)).ToString(), info.atk.text);
@@ -170,7 +170,7 @@ namespace Game.Tests
                 game.Run("send CardAni OnClick");
                 Assert.False(info.gameObject.activeSelf);
                 items.First(i => i.GetComponent<UIButtonMessageWithStruct>().sendString == "Props_HP").SendMessage("OnClick");
-                Assert.Equal("体力药剂", Get("ItemInfo").GetComponent<ShowItemCardInfo>().name.text);
+                Assert.Equal("道具三", Get("ItemInfo").GetComponent<ShowItemCardInfo>().name.text);
                 game.Run("send HandBookCtrl CloseShowInfo\nsend HandBookCtrl SetTabNum 2");
                 Assert.False(Get("ItemInfo").activeSelf);
                 Assert.Equal(-7.6f, Get("BookList2").transform.localPosition.z, 3);

@@ -10,8 +10,8 @@ namespace Game.Tests
         static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static GameObject[] Clones(string prefab) { return Player.SceneObjects().Where(g => g.name == prefab + "(Clone)").ToArray(); }
 
-        /// <summary>A fight with deck 1 (布布种子 Lv5 [草], 小火猴 Lv6 [火]) against the given sprites of area 0
-        /// (0 岩石巨兽 [地面], 1 布布种子 [草], 2 小火猴 [火], 3 伊优 [水]).</summary>
+        /// <summary>A fight with deck 1 (精灵一 Lv5 [草], 精灵二 Lv6 [火]) against the given sprites of area 0
+        /// (0 精灵五 [地面], 1 精灵一 [草], 2 精灵二 [火], 3 精灵三 [水]).</summary>
         static TestGame InFight(bool boss, params (int index, int level)[] enemies)
         {
             var game = new TestGame();
@@ -99,8 +99,8 @@ namespace Game.Tests
                 Assert.Equal(46, GlobleManager.playerinfo.vitality);
                 Assert.Equal(46, new SqlManager().GetItemValue<int>("PlayerInfo", "Vitality"));
                 var ui = game.Find<UIControl>("UIControl");
-                Assert.Equal("布布种子", ui.name[0].text);
-                Assert.Equal("伊优", ui.name[1].text);
+                Assert.Equal("精灵一", ui.name[0].text);
+                Assert.Equal("精灵三", ui.name[1].text);
                 Assert.Equal("Lv:6", ui.Level[1].text);
                 Assert.Equal("Lv:4", ui.Level[3].text);
                 var me = GlobleManager.PlayerList[0];
@@ -177,7 +177,7 @@ namespace Game.Tests
                 var choice = Clones("ChooseCard").Single();
                 Assert.Equal("NO_002", choice.GetComponent<UISprite>().spriteName);
                 choice.SendMessage("OnClick");
-                Assert.Equal("小火猴", ui.name[0].text);
+                Assert.Equal("精灵二", ui.name[0].text);
                 game.Run("wait 8");
                 Assert.True(GlobleManager.FightSprite["P_NO_002"].activeSelf);
                 Assert.False(GlobleManager.FightSprite["P_NO_001"].activeSelf);
@@ -200,7 +200,7 @@ namespace Game.Tests
                 game.Run("wait 6");
                 Assert.Equal("NO_001", GlobleManager.EnemyList[0].Id);
                 Assert.Equal(0, GlobleManager.EnemyList[1].curHp);
-                Assert.Equal("布布种子", game.Find<UIControl>("UIControl").name[1].text);
+                Assert.Equal("精灵一", game.Find<UIControl>("UIControl").name[1].text);
                 Assert.True(GlobleManager.FightSprite["E_NO_001"].activeSelf);
                 Assert.False(GlobleManager.FightSprite["E_NO_003"].activeSelf);
                 Assert.False(Get("PanelWin").activeSelf);

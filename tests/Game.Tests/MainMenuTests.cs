@@ -101,12 +101,13 @@ namespace Game.Tests
         {
             using (var game = AtMainMenu())
             {
-                game.Run("send MainMenuUI SetSoundOnOff");
+                game.Run("send soundBtn OnClick");
                 Assert.Equal(0, new SqlManager().GetItemValue<int>("PlayerInfo", "SoundOnOff"));
                 Assert.Equal("sound_3", Get("soundBtn").GetComponent<UIImageButton>().normalSprite);
+                Assert.Equal("sound_3", Get("soundBtn").GetComponentInChildren<UISprite>().spriteName);
                 Assert.All((AudioSource[])UnityEngine.Object.FindSceneObjectsOfType(typeof(AudioSource)), a => Assert.Equal(0, a.volume));
                 Assert.All(game.Find<AudioOnOff>("Main Camera").unActiveBtn, b => Assert.Equal(0, b.volume));
-                game.Run("send MainMenuUI SetSoundOnOff");
+                game.Run("send soundBtn OnClick");
                 Assert.Equal(1, new SqlManager().GetItemValue<int>("PlayerInfo", "SoundOnOff"));
                 Assert.Equal("sound_1", Get("soundBtn").GetComponentInChildren<UISprite>().spriteName);
             }
@@ -165,9 +166,9 @@ namespace Game.Tests
                 Assert.Equal("满级", game.Find<UILabel>("playExp").text);
                 Assert.Equal("Lv:30", game.Find<UILabel>("playLevel").text);
                 Assert.Equal("50/50", game.Find<UILabel>("playVitality").text);
-                game.Run("type playNameInput 小赛尔\nsend UIgetplayerinfo OnInputChanged\nsend UIgetplayerinfo ModifyName");
-                Assert.Equal("小赛尔", new SqlManager().GetItemValue<string>("PlayerInfo", "Name"));
-                Assert.Equal("小赛尔", game.Find<UILabel>("playName").text);
+                game.Run("send UIgetplayerinfo ShowModify\ntype playNameInput 新名字\nsend UIgetplayerinfo OnInputChanged\nsend sure OnClick");
+                Assert.Equal("新名字", new SqlManager().GetItemValue<string>("PlayerInfo", "Name"));
+                Assert.Equal("新名字", game.Find<UILabel>("playName").text);
 
                 game.Run("send UIgetplayerinfo ShowModifyIcon");
                 var items = Get("IconGrid").transform.Cast<Transform>().Select(t => t.GetComponent<UICheckbox>()).ToList();
@@ -194,10 +195,14 @@ namespace Game.Tests
             using (var game = AtMainMenu())
             {
                 var sure = Get("sure");
-                game.Run("type playNameInput |\nsend UIgetplayerinfo OnInputChanged");
+                game.Run("send UIgetplayerinfo ShowModify\ntype playNameInput |\nsend UIgetplayerinfo OnInputChanged");
                 Assert.Equal("sure2", sure.GetComponent<UIImageButton>().normalSprite);
                 Assert.False(sure.GetComponent<UIButtonMessageWithInt>().enabled);
-                game.Run("type playNameInput 赛尔\nsend UIgetplayerinfo OnInputChanged");
+                string name = new SqlManager().GetItemValue<string>("PlayerInfo", "Name");
+                game.Run("type playNameInput\nsend UIgetplayerinfo OnInputChanged\nsend sure OnClick");
+                Assert.Equal("sure2", sure.GetComponentInChildren<UISprite>().spriteName);
+                Assert.Equal(name, new SqlManager().GetItemValue<string>("PlayerInfo", "Name"));
+                game.Run("type playNameInput 名字\nsend UIgetplayerinfo OnInputChanged");
                 Assert.Equal("sure0", sure.GetComponentInChildren<UISprite>().spriteName);
                 Assert.True(sure.GetComponent<UIButtonMessageWithInt>().enabled);
             }
@@ -218,10 +223,14 @@ namespace Game.Tests
                     .SetValue(vitality, DateTime.Now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm"));
                 Player.Frame();
                 Assert.Equal(45, sql.GetItemValue<int>("PlayerInfo", "Vitality"));
-                typeof(UpdateVitality).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(vitality, DateTime.Now.AddMinutes(-59).ToString("yyyy-MM-dd HH:mm"));
+                // a day and five minutes away fill it to the cap, while running and at the start
+                sql.SetItemValue("PlayerInfo", "Vitality", 30);
+                string dayAgo = DateTime.Now.AddDays(-1).AddMinutes(-5).ToString("yyyy-MM-dd HH:mm");
+                typeof(UpdateVitality).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(vitality, dayAgo);
                 Player.Frame();
                 Assert.Equal(50, GlobleManager.playerinfo.vitality);
+                sql.SetItemValue("PlayerInfo", "Time", dayAgo);
+                Assert.InRange(sql.GetDif(), 24 * 60 + 5, 24 * 60 + 6);
                 // back to the menu: the kept object stays the only one
                 game.Run("send MainMenuUI LoadRank");
                 game.RunUntil("Rank");

@@ -14,7 +14,7 @@ namespace Game.Tests
             {
                 game.RunUntil("MainMenu");
                 Assert.True(File.Exists(Path.Combine(game.Data, "db_ARCardass.db")));
-                Assert.Equal("赛尔", GlobleManager.playerinfo.name);
+                Assert.Equal("玩家", GlobleManager.playerinfo.name);
                 Assert.Equal(20, GlobleManager.playerinfo.cost);
                 Assert.Equal(5, AreaSpriteMgr.AreaspriteCard.Count);
                 Assert.Equal("NO_005", AreaSpriteMgr.AreaspriteCard[0].spriteCard[0].id);
