@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -22,7 +23,7 @@ namespace Host
             ["FighterSecond"] = FighterSecond,
             ["FighterAR"] = () => { },
             ["FreeFight"] = () => { },
-            ["ARExperience"] = () => { },
+            ["ARExperience"] = ARExperience,
             ["ActiveCard"] = () => { },
             ["HandBook"] = HandBook,
         };
@@ -181,6 +182,74 @@ namespace Host
             ui.gameObject.SetActive(true);
             Add<FightRoundCtrl>("FightRoundCtrl");
             Add<AnimationCtrlTest>("AnimationCtrlTest").ResponseFlag = true;
+        }
+    
+        /// <summary>The AR camera: the tracker's camera with its outline effect and the background camera it clones.</summary>
+        static void ARCamera()
+        {
+            var camera = Add<Camera>("ARCamera", "MainCamera");
+            camera.gameObject.AddComponent<QCARBehaviour>();
+            camera.gameObject.AddComponent<TrackerEventHandler>();
+            camera.gameObject.AddComponent<OutLine>();
+            camera.gameObject.AddComponent<OutLineFindCam>();
+            Add<Camera>("BackgroundCamera(Clone)");
+        }
+
+        /// <summary>One trackable per card in the database, with DefaultTrackableEventHandler: a frame
+        /// marker (FrameMarker and its id) for an FM_ card, an image target (named as the code reads
+        /// it: its sprite's id) for an IM_ card. Its child "Card" (with a Renderer) gets the script
+        /// for the card's kind, if any.</summary>
+        static void Trackables(Type sprite, Type skill, Type item, Type image, Action<Component> set = null)
+        {
+            var sql = new SqlManager();
+            sql.OpenSql(sql.DataBaseName);
+            var cards = sql.GetCardSpriteInfo().Select(c => (c.trackableStr, c.trackableStr.StartsWith("IM") ? image : sprite))
+                .Concat(sql.GetCardSkillInfo().Select(c => (c.trackableStr, skill)))
+                .Concat(sql.GetCardItemInfo().Select(c => (c.trackableStr, item))).ToList();
+            sql.CloseSql();
+            foreach (var (trackable, script) in cards)
+            {
+                TrackableBehaviour target;
+                if (trackable.StartsWith("FM_"))
+                {
+                    var marker = Add<MarkerBehaviour>("FrameMarker" + trackable.Substring(3));
+                    marker.mMarkerID = int.Parse(trackable.Substring(3));
+                    target = marker;
+                }
+                else
+                {
+                    target = Add<ImageTargetBehaviour>(trackable.Replace("IM", "NO"));
+                    target.Trackable.Name = target.name;
+                }
+                target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+                var card = Add<Renderer>("Card", parent: target.gameObject);
+                if (script != null) set?.Invoke(card.gameObject.AddComponent(script));
+            }
+        }
+
+        static void ARExperience()
+        {
+            var ctrl = Add<ARExperienceCtrl>("ARExperienceCtrl");
+            ctrl.CharacterFirstTemp = Panel("CharacterFirst");
+            ctrl.ItemCardWarnTemp = Panel("ItemCardWarn");
+            Add<AnimationCtrlTest>("AnimationCtrlTest");
+            Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 5;
+            var touch = Add<TouchAnimationInfo>("TouchAnimation");
+            touch.animationName = AnimationCtrlTest.animationNameStr.Skip(1).Take(3).ToArray();
+            touch.gameObject.AddComponent<TouchAnimationPlay>();
+            Add<promptScript>("promptScript").promptUI = Panel("promptUI");
+            ARCamera();
+            Trackables(typeof(CharacterLoadARExperience), typeof(SkillCheck), typeof(IsItemCard), typeof(CharacterLoadARExpImage), c =>
+            {
+                if (c is CharacterLoadARExperience marker) { marker.characterFirstName = "ARSeer_"; marker.parentTransform = c.transform; }
+                if (c is CharacterLoadARExpImage image) { image.characterFirstName = "ARSeer_"; image.parentTransform = c.transform; }
+            });
+            var movie = Add<ImageTargetBehaviour>("ImageTargetMovie");
+            movie.Trackable.Name = movie.name;
+            movie.gameObject.AddComponent<DefaultTrackableEventHandler>();
+            var load = Add<MovieLoad>("Movie", parent: movie.gameObject);
+            load.gameObject.AddComponent<Renderer>();
+            load.parentTransform = load.transform;
         }
     }
 }

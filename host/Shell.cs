@@ -42,6 +42,10 @@ namespace Host
                     string[] typed = line.Trim().Split(new[] { ' ' }, 3);
                     Find(words[1]).GetComponent<UILabel>().text = typed.Length > 2 ? typed[2] : string.Empty;
                     return string.Empty;
+                case "track":
+                case "lose":
+                    Track(words[0] == "track", line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                    return string.Empty;
                 case "show":
                     return Show(words.Length > 1 ? Find(words[1]) : null);
                 case "quit":
@@ -50,6 +54,21 @@ namespace Host
                 default:
                     return "unknown command: " + words[0];
             }
+        }
+
+        /// <summary>The AR camera finds (at the pose X Y Z YAW, if given) or loses the named marker or image target.</summary>
+        static void Track(bool found, string[] words)
+        {
+            TrackableBehaviour target = ((TrackableBehaviour[])UnityEngine.Object.FindSceneObjectsOfType(typeof(TrackableBehaviour)))
+                .FirstOrDefault(t => t.TrackableName == words[1]);
+            if (target == null) throw new ArgumentException("no trackable named " + words[1]);
+            if (found && words.Length >= 6)
+            {
+                float[] pose = words.Skip(2).Take(4).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                target.transform.position = new Vector3(pose[0], pose[1], pose[2]);
+                target.transform.rotation = Quaternion.Euler(0, pose[3], 0);
+            }
+            target.OnTrackerUpdate(found ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
         }
 
         /// <summary>The active object of that name (NAME#N: the Nth, from 1).</summary>

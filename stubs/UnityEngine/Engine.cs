@@ -67,6 +67,7 @@ namespace UnityEngine
                 loaded[path] = prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false) { placeholder = true };
             return prefab;
         }
+        public static Object Load(string path, Type type) { return Load(path); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
@@ -147,13 +148,16 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1f;
-        public AudioClip clip;
+        public AudioClip clip = new AudioClip();
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 
     public class Renderer : Component { public bool enabled = true; }
+    public class Shader : Object { }
+    public struct Color { public float r, g, b, a; }
+    public class Camera : Behaviour { }
     public class Collider : Component { public bool enabled = true; }
     public class BoxCollider : Collider { }
 }
