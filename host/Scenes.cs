@@ -19,9 +19,9 @@ namespace Host
             ["Rank"] = () => { },
             ["ChooseSPTTanxian"] = ChooseSPTTanxian,
             ["CardGroup"] = CardGroup,
-            ["ARCardGroup"] = () => { },
-            ["FighterSecond"] = FighterSecond,
-            ["FighterAR"] = () => { },
+            ["ARCardGroup"] = ARCardGroup,
+            ["FighterSecond"] = () => FighterSecond(true),
+            ["FighterAR"] = FighterAR,
             ["FreeFight"] = () => { },
             ["ARExperience"] = ARExperience,
             ["ActiveCard"] = () => { },
@@ -171,11 +171,11 @@ namespace Host
             type.gameObject.SetActive(true);
         }
 
-        /// <summary>The turn-based fight without AR.</summary>
-        static void FighterSecond()
+        /// <summary>The turn-based fight, without AR or (FighterAR) on the AR camera.</summary>
+        static void FighterSecond(bool notARMode)
         {
             var ui = Add<UIControl>("UIControl", active: false);
-            ui.notARMode = true;
+            ui.notARMode = notARMode;
             ui.choosePanel = Panel("choosePanel");
             ui.uiGrid = Add<UIGrid>("ChooseGrid", parent: Add<UIPanel>("ChoosePanel", parent: ui.choosePanel).gameObject).gameObject;
             ui.cardPre = Prefab("ChooseCard", typeof(UISprite), typeof(UIButtonMessageWithString));
@@ -250,6 +250,31 @@ namespace Host
             var load = Add<MovieLoad>("Movie", parent: movie.gameObject);
             load.gameObject.AddComponent<Renderer>();
             load.parentTransform = load.transform;
+        }
+    
+        /// <summary>Building a deck by showing cards to the camera, one at a time.</summary>
+        static void ARCardGroup()
+        {
+            var group = Add<ARCardGroupCtrl>("CardGroupUI", active: false);
+            group.UIgrid = Add<UIGrid>("SmallList", parent: group.gameObject).transform;
+            group.smallcardItem = Prefab("SmallCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes));
+            group.smallcardItem.GetComponent<UICheckboxControlledObjectSendMes>().functionName = "OnRemoveSelect";
+            group.gameObject.SetActive(true);
+            Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 1;
+            ARCamera();
+            Trackables(typeof(SelectCardLoadSprite), typeof(SelectCardLoadSkill), typeof(SelectCardLoadItem), null, c =>
+                c.GetType().GetField("parentTransform").SetValue(c, c.transform));
+        }
+
+        /// <summary>The fight on the AR camera: it runs while the fight marker (FrameMarker0) is seen.</summary>
+        static void FighterAR()
+        {
+            FighterSecond(false);
+            Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 2;
+            ARCamera();
+            var marker = Add<MarkerBehaviour>("FrameMarker0");
+            marker.gameObject.AddComponent<DefaultTrackableEventHandler>();
+            Add<ARFightCtrl>("ARFightCtrl", parent: marker.gameObject).gameObject.AddComponent<Renderer>();
         }
     }
 }
