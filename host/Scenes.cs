@@ -22,7 +22,7 @@ namespace Host
             ["ARCardGroup"] = ARCardGroup,
             ["FighterSecond"] = () => FighterSecond(true),
             ["FighterAR"] = FighterAR,
-            ["FreeFight"] = () => { },
+            ["FreeFight"] = FreeFight,
             ["ARExperience"] = ARExperience,
             ["ActiveCard"] = () => { },
             ["HandBook"] = HandBook,
@@ -275,6 +275,40 @@ namespace Host
             var marker = Add<MarkerBehaviour>("FrameMarker0");
             marker.gameObject.AddComponent<DefaultTrackableEventHandler>();
             Add<ARFightCtrl>("ARFightCtrl", parent: marker.gameObject).gameObject.AddComponent<Renderer>();
+        }
+    
+        /// <summary>Two sprite cards face to face fight each other.</summary>
+        static void FreeFight()
+        {
+            var ui = Add<FightResourcesLoad>("FreeFightUI", active: false);
+            ui.ARcamera = Add<Camera>("ARCamera", "MainCamera");
+            var hit = Add<ButtonHitStrength>("ButtonHitStrength", active: false);
+            hit.TimeNumObj = new[] { Add<UISprite>("TimeNum", parent: hit.gameObject, active: false).gameObject };
+            ui.hitStrengButton = new GameObject[2];
+            for (int i = 0; i < 2; i++)
+            {
+                var button = Add<UIButtonMessage>("hitStrengButton" + i, parent: ui.gameObject, active: false);
+                button.target = hit.gameObject;
+                button.functionName = "HitStrengthType";
+                ui.hitStrengButton[i] = button.gameObject;
+            }
+            hit.gameObject.SetActive(true);
+            var round = Add<FightRound>("FightRound");
+            var restart = Add<UIButtonMessage>("RestartButton", parent: ui.gameObject, active: false);
+            restart.target = round.gameObject;
+            restart.functionName = "Restart";
+            ui.RestartButton = restart.gameObject;
+            ui.gameObject.SetActive(true);
+            Add<FightCheckUp>("FightCheckUp");
+            Add<FightResult>("FightResult");
+            Add<FreeFight.GetCharacterData>("GetCharacterData");
+            Add<AnimationCtrlTest>("AnimationCtrlTest");
+            Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 2;
+            Trackables(typeof(CharacterLoadFreeFight), null, null, null, c =>
+            {
+                ((CharacterLoadFreeFight)c).characterFirstName = "ARSeer_";
+                ((CharacterLoadFreeFight)c).parentTransform = c.transform;
+            });
         }
     }
 }

@@ -164,7 +164,7 @@ public class FightRound : MonoBehaviour
             case 1:
             {
                 Card.SpriteCardInfo _tempSprite = GetAllCardDate.cardDateBase.spriteCard.Find(p => p.id == FightResourcesLoad.fightCharactarsID[(_particePos == 1) ? (0) : (1)]);
-                var _tempList = GetAllCardDate.cardDateBase.skillCard.Where(item => item.attr == _tempSprite.attr).ToList();
+                var _tempList = GetAllCardDate.cardDateBase.skillCard.Where(item => (int)item.attr == _tempSprite.attr).ToList();
                 var _aList = _tempList.Where(item => item.objectto.Contains("对方")).ToList();
 
                 int b = Random.Range(0, _aList.Count);

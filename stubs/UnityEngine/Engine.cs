@@ -157,7 +157,17 @@ namespace UnityEngine
     public class Renderer : Component { public bool enabled = true; }
     public class Shader : Object { }
     public struct Color { public float r, g, b, a; }
-    public class Camera : Behaviour { }
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        /// <summary>Perspective projection onto the screen: pixels, and the depth in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float f = (float)(Screen.height / 2.0 / Math.Tan(fieldOfView * Math.PI / 360));
+            return new Vector3(Screen.width / 2f + f * v.x / v.z, Screen.height / 2f + f * v.y / v.z, v.z);
+        }
+    }
     public class Collider : Component { public bool enabled = true; }
     public class BoxCollider : Collider { }
 }

@@ -155,7 +155,7 @@ namespace Game.Tests
             using (var game = AtScreen(4))
             {
                 var items = Clones("BookCardItem");
-                Assert.Equal(11 + 9 + 4, items.Length);
+                Assert.Equal(11 + 15 + 4, items.Length);
                 Assert.True(items[0].GetComponent<CardLV>().LVlabel.gameObject.activeSelf);
                 Assert.False(items[4].GetComponent<CardLV>().LVlabel.gameObject.activeSelf);
                 Assert.True(Get("BuyedBtn").activeSelf);
