@@ -11,7 +11,7 @@ namespace Host
         {
             string data = args.Length > 0 ? args[0]
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".arcard");
-            var shell = new Shell(data);
+            var shell = new Shell(data, true);
             string line;
             while (!shell.Finished && (line = Console.ReadLine()) != null)
             {

@@ -24,7 +24,7 @@ namespace Host
             ["FighterAR"] = FighterAR,
             ["FreeFight"] = FreeFight,
             ["ARExperience"] = ARExperience,
-            ["ActiveCard"] = () => { },
+            ["ActiveCard"] = ActiveCard,
             ["HandBook"] = HandBook,
         };
 
@@ -309,6 +309,26 @@ namespace Host
                 ((CharacterLoadFreeFight)c).characterFirstName = "ARSeer_";
                 ((CharacterLoadFreeFight)c).parentTransform = c.transform;
             });
+        }
+    
+        /// <summary>Card activation: a code scanned or typed is checked by the game server.</summary>
+        static void ActiveCard()
+        {
+            var active = Add<ActiveCharacter>("ActiveCharacter");
+            active.inputMode = Panel("inputMode");
+            active.inputQRcode = Add<UILabel>("inputQRcode", parent: active.inputMode);
+            Add<ActiveResult>("ActiveResult");
+            Add<ActiveStrengthen>("ActiveStrengthen");
+            Add<ConnectSqlite>("ConnectSqlite").dbname = "db_ARCardass.db";
+            WaitingDisplay();
+        }
+
+        /// <summary>The display that shows while a reply from the game server is awaited.</summary>
+        static void WaitingDisplay()
+        {
+            var wait = Add<WaitForServer>("ActiveUI");
+            wait.labelText = Add<UILabel>("waitLabel", parent: wait.gameObject, active: false).gameObject;
+            wait.enabled = false;
         }
     }
 }

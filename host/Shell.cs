@@ -3,18 +3,23 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 namespace Host
 {
-    /// <summary>The host's commands: wait, send, key, type, show, quit.</summary>
+    /// <summary>The host's commands: wait, send, key, track, lose, scan, scanner, type, show, quit.</summary>
     public class Shell
     {
         public bool Finished { get { return quit || Player.QuitRequested; } }
         bool quit;
 
-        public Shell(string dataFolder)
+        /// <summary>Whether wait runs frames in real time (the start: the game server answers in real time).</summary>
+        readonly bool realTime;
+
+        public Shell(string dataFolder, bool realTime = false)
         {
+            this.realTime = realTime;
             Directory.CreateDirectory(dataFolder);
             Player.Reset();
             Application.persistentDataPath = dataFolder;
@@ -29,7 +34,12 @@ namespace Host
             switch (words[0])
             {
                 case "wait":
-                    Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    if (!realTime) Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    else for (int i = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Player.FrameTime); i > 0 && !Finished; i--)
+                        {
+                            Player.Frame();
+                            Thread.Sleep(TimeSpan.FromSeconds(Player.FrameTime));
+                        }
                     return string.Empty;
                 case "send":
                     Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null);
@@ -45,6 +55,13 @@ namespace Host
                 case "track":
                 case "lose":
                     Track(words[0] == "track", line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                    return string.Empty;
+                case "scan":
+                    string[] read = line.Trim().Split(new[] { ' ' }, 2);
+                    EasyCodeScanner.Read(read.Length > 1 ? read[1] : string.Empty);
+                    return string.Empty;
+                case "scanner":
+                    EasyCodeScanner.Press(words[1]);
                     return string.Empty;
                 case "show":
                     return Show(words.Length > 1 ? Find(words[1]) : null);

@@ -51,7 +51,7 @@ public class GSocket
     private int port = 6000;
 
       // ManualResetEvent instances signal completion.
-    private static ManualResetEvent connectDone =
+    public static ManualResetEvent connectDone =
         new ManualResetEvent(false);
     private static ManualResetEvent receiveDone =
         new ManualResetEvent(false);
@@ -154,7 +154,7 @@ public class GSocket
                     {
                         // A frame that fails to deserialize is dropped silently, and parsing
                         // continues with the next one.
-                        CMsg msg = ProtoBuf.Serializer.deserialize<CMsg>(data);
+                        CMsg msg = ProtoBuf.Serializer.Deserialize<CMsg>(new MemoryStream(data));
                         
                         Gamed.listMsg.Add(msg);
                     }
@@ -187,17 +187,25 @@ public class GSocket
         CMsg msg = new CMsg();
         msg.event_1 = event1;
         msg.event_2 = event2;
-        msg.msgbody=ProtoBuf.Serializer.serialize<ProtoBuf.IExtensible>(body);
+        msg.msgbody=Serialize(body);
 
         Send(msg);
     }
 
 
+    /// <summary>A message's bytes, serialized by its runtime type.</summary>
+    private static byte[] Serialize(object body)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.NonGeneric.Serialize(stream, body);
+        return stream.ToArray();
+    }
+
     public void Send(CMsg msg)
     {
         try
         {
-            byte[] tmp = ProtoBuf.Serializer.serialize<CMsg>(msg);
+            byte[] tmp = Serialize(msg);
                byte[] sendData = new byte[tmp.Length + 4];
               int len = tmp.Length;
               // Writes the length big-endian, so 300 becomes 00 00 01 2C, matching the parsing in

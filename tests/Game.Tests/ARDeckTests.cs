@@ -27,13 +27,6 @@ namespace Game.Tests
         }
         static string Remaining() { return Get("CardGroupUI").GetComponent<ARCardGroupCtrl>().lableUI[0].text; }
         static string[] Small() { return Get("SmallList").transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray(); }
-        static int Has(string table, string id)
-        {
-            var sql = new SqlManager();
-            sql.OpenSql(sql.DataBaseName);
-            try { return table == "SkillTable" ? sql.GetCardSkillInfo().Single(c => c.id == id).has : sql.GetCardItemInfo().Single(c => c.id == id).has; }
-            finally { sql.CloseSql(); }
-        }
 
         [Fact]
         public void ScanningCardsAddsThemAndRefusesWhatDoesNotFit()
@@ -44,8 +37,8 @@ namespace Game.Tests
                 Scan(game, 1, 2, 205, 298);
                 Assert.Equal(new[] { "NO_001", "NO_002", "Skill_IronWall", "MP" }, Small());
                 Assert.Equal("14", Remaining());
-                Assert.Equal(1, Has("SkillTable", "Seer_Skill_IronWall"));
-                Assert.Equal(1, Has("ItemsTable", "Props_MP"));
+                Assert.Equal(1, TestGame.Read(sql => sql.GetCardSkillInfo().Single(c => c.id == "Seer_Skill_IronWall").has));
+                Assert.Equal(1, TestGame.Read(sql => sql.GetCardItemInfo().Single(c => c.id == "Props_MP").has));
                 foreach (var (marker, warning) in new[] { (1, 5), (5, 10) })
                 {
                     game.Run($"track FrameMarker{marker}\nwait 0.1");

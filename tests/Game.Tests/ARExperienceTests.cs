@@ -15,13 +15,6 @@ namespace Game.Tests
             return game;
         }
         static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
-        static T Read<T>(System.Func<SqlManager, T> read)
-        {
-            var sql = new SqlManager();
-            sql.OpenSql(sql.DataBaseName);
-            try { return read(sql); }
-            finally { sql.CloseSql(); }
-        }
         static bool Shown(string name) { return Player.SceneObjects().Any(g => g.name == name && g.activeInHierarchy); }
 
         [Fact]
@@ -76,7 +69,7 @@ namespace Game.Tests
                 Assert.True(thunder.animation.IsPlaying("skill_attack@004"));
                 Assert.NotNull(thunder.transform.Find("Seer_Effect_ThunderBird(Clone)"));
                 Assert.False(GlobleManager.charactersList["FM_1"].animation.IsPlaying("skill_attack@001"));
-                Assert.Equal(1, Read(sql => sql.GetCardSkillInfo().Single(c => c.id == "Seer_Skill_ThunderBird").has));
+                Assert.Equal(1, TestGame.Read(sql => sql.GetCardSkillInfo().Single(c => c.id == "Seer_Skill_ThunderBird").has));
                 Assert.Equal(1, GetAllCardDate.cardDateBase.skillCard.Single(s => s.id == "Seer_Skill_ThunderBird").has);
             }
         }
@@ -88,7 +81,7 @@ namespace Game.Tests
             {
                 game.Run("track FrameMarker298\nwait 0.1");
                 Assert.True(Get("ItemCardWarn").activeSelf);
-                Assert.Equal(1, Read(sql => sql.GetCardItemInfo().Single(c => c.id == "Props_MP").has));
+                Assert.Equal(1, TestGame.Read(sql => sql.GetCardItemInfo().Single(c => c.id == "Props_MP").has));
                 game.Run("wait 1");
                 Assert.False(Get("ItemCardWarn").activeSelf);
             }

@@ -29,6 +29,26 @@ namespace Game.Tests
             Player.Frame();
         }
 
+        /// <summary>Runs frames, in real time, until the condition holds (a reply from the game server), at most 5 s.</summary>
+        public void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 500 && !condition(); i++)
+            {
+                Player.Frame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>Reads the data folder's database through the game's own queries.</summary>
+        public static T Read<T>(Func<SqlManager, T> read)
+        {
+            var sql = new SqlManager();
+            sql.OpenSql(sql.DataBaseName);
+            try { return read(sql); }
+            finally { sql.CloseSql(); }
+        }
+
         public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
         public void Dispose()

@@ -69,7 +69,7 @@ namespace game.GEquip{
 
 	[Serializable, ProtoContract(Name=@"Msg_80_3_")]
 	public class Msg_80_3_ : IExtensible{
-		private game.GEquip.MEquipInfoObj _info;
+		private game.MEquipInfoObj _info;
 		private IExtension extensionObject;
 		public Msg_80_3_() {}
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -77,7 +77,7 @@ namespace game.GEquip{
 
 		[global::System.ComponentModel.DefaultValue(null)]
 		[ProtoMember(1, IsRequired = false, Name=@"info", DataFormat = DataFormat.Default)]
-		public game.GEquip.MEquipInfoObj info
+		public game.MEquipInfoObj info
 		{
 			get { return _info; }
 			set { _info = value; }
@@ -120,7 +120,7 @@ namespace game.GEquip{
 
 	[Serializable, ProtoContract(Name=@"Msg_80_6_")]
 	public class Msg_80_6_ : IExtensible{
-		private game.GEquip.MEquipObj _equip;
+		private game.MEquipObj _equip;
 		private IExtension extensionObject;
 		public Msg_80_6_() {}
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -128,7 +128,7 @@ namespace game.GEquip{
 
 		[global::System.ComponentModel.DefaultValue(null)]
 		[ProtoMember(1, IsRequired = false, Name=@"equip", DataFormat = DataFormat.Default)]
-		public game.GEquip.MEquipObj equip
+		public game.MEquipObj equip
 		{
 			get { return _equip; }
 			set { _equip = value; }

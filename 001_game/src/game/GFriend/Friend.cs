@@ -4,7 +4,7 @@ namespace game.GFriend{
 
 	[Serializable, ProtoContract(Name=@"Msg_50_1_")]
 	public class Msg_50_1_ : IExtensible{
-		private game.GFriend.MRoleFriendObj _friend;
+		private game.MRoleFriendObj _friend;
 		private IExtension extensionObject;
 		public Msg_50_1_() {}
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -12,7 +12,7 @@ namespace game.GFriend{
 
 		[global::System.ComponentModel.DefaultValue(null)]
 		[ProtoMember(1, IsRequired = false, Name=@"friend", DataFormat = DataFormat.Default)]
-		public game.GFriend.MRoleFriendObj friend
+		public game.MRoleFriendObj friend
 		{
 			get { return _friend; }
 			set { _friend = value; }
@@ -38,7 +38,7 @@ namespace game.GFriend{
 
 	[Serializable, ProtoContract(Name=@"Msg_50_2_")]
 	public class Msg_50_2_ : IExtensible{
-		private game.GFriend.MRoleObj _friend;
+		private game.MRoleObj _friend;
 		private IExtension extensionObject;
 		public Msg_50_2_() {}
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -46,7 +46,7 @@ namespace game.GFriend{
 
 		[global::System.ComponentModel.DefaultValue(null)]
 		[ProtoMember(1, IsRequired = false, Name=@"friend", DataFormat = DataFormat.Default)]
-		public game.GFriend.MRoleObj friend
+		public game.MRoleObj friend
 		{
 			get { return _friend; }
 			set { _friend = value; }
@@ -106,7 +106,7 @@ namespace game.GFriend{
 	[Serializable, ProtoContract(Name=@"Msg_50_4_")]
 	public class Msg_50_4_ : IExtensible{
 		private int _type;
-		private game.GFriend.MRoleObj _friend;
+		private game.MRoleObj _friend;
 		private IExtension extensionObject;
 		public Msg_50_4_() {}
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -121,7 +121,7 @@ namespace game.GFriend{
 		}
 		[ProtoMember(2, IsRequired = false, Name=@"friend", DataFormat = DataFormat.Default)]
 		[global::System.ComponentModel.DefaultValue(null)]
-		public game.GFriend.MRoleObj friend
+		public game.MRoleObj friend
 		{
 			get { return _friend; }
 			set { _friend = value; }

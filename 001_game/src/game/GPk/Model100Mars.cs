@@ -67,9 +67,9 @@ namespace game.GPk
         {
         }
 
-        private readonly List<game.GPk.MRoleModelObj> _modelList = new List<game.GPk.MRoleModelObj>();
+        private readonly List<game.MRoleModelObj> _modelList = new List<game.MRoleModelObj>();
         [ProtoMember(1, DataFormat = DataFormat.Default, Name = "modelList")]
-        public List<game.GPk.MRoleModelObj> modelList
+        public List<game.MRoleModelObj> modelList
         {
             get { return _modelList; }
         }

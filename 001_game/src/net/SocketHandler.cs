@@ -1,0 +1,7 @@
+namespace net
+{
+    /// <summary>The type of GSocket's handler field, which nothing sets or reads.</summary>
+    public class SocketHandler
+    {
+    }
+}
