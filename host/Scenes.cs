@@ -16,7 +16,7 @@ namespace Host
             ["LogoGuide"] = () => { },
             ["Loading"] = () => Add<Loading>("Loading"),
             ["MainMenu"] = MainMenu,
-            ["Rank"] = () => { },
+            ["Rank"] = Rank,
             ["ChooseSPTTanxian"] = ChooseSPTTanxian,
             ["CardGroup"] = CardGroup,
             ["ARCardGroup"] = ARCardGroup,
@@ -329,6 +329,17 @@ namespace Host
             var wait = Add<WaitForServer>("ActiveUI");
             wait.labelText = Add<UILabel>("waitLabel", parent: wait.gameObject, active: false).gameObject;
             wait.enabled = false;
+        }
+    
+        /// <summary>The rank: the top ten from the game server, the player's own row, login and register.</summary>
+        static void Rank()
+        {
+            var rank = Add<Rank.LoadRank>("LoadRank", active: false);
+            rank.UIGrid = Add<UIGrid>("RankGrid", parent: rank.gameObject).gameObject;
+            rank.RankItem = Prefab("RankItem", typeof(UIRankValue));
+            rank.selfItem = Add<UISelfValue>("selfItem", parent: rank.gameObject).gameObject;
+            rank.gameObject.SetActive(true);
+            WaitingDisplay();
         }
     }
 }

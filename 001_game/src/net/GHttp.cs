@@ -12,15 +12,16 @@ namespace net
 {
     public class GHttp
     {
-        private static string postUrl = "http://203.0.113.50:8050";
-        private static string getUrl = "http://203.0.113.50:8090/RM";
+        // The addresses come from the settings file.
+        private static string postUrl { get { ServerSettings s = ServerSettings.Load(); return "http://" + s.host + ":" + s.postPort; } }
+        private static string getUrl { get { ServerSettings s = ServerSettings.Load(); return "http://" + s.host + ":" + s.getPort + "/RM"; } }
 
 
         public static byte[] requestGet(string fileurl)
         {
             // The lock is shared with requestPost, so a GET waits for any POST in progress and the
             // reverse.
-            lock (GHttp.getUrl)
+            lock (typeof(GHttp))
             {
                 byte[] buf = null;
                 try
@@ -57,7 +58,7 @@ namespace net
 
         public static byte[] requestPost(string content)
         {
-            lock (GHttp.getUrl)
+            lock (typeof(GHttp))
             {
                 byte[] buf = null;
                 try
