@@ -149,9 +149,15 @@ namespace Host
             book.showInfo = new[] { Add<ShowSpriteCardInfo>("SpriteInfo", active: false).gameObject,
                 Add<ShowSkillCardInfo>("SkillInfo", active: false).gameObject, Add<ShowItemCardInfo>("ItemInfo", active: false).gameObject };
             book.BuyedBtn = Panel("BuyedBtn", active: true);
+            var store = Add<ARSeerStore>("ARSeerStore", active: false);
+            store.BuyedBtn = book.BuyedBtn;
+            var buy = book.BuyedBtn.AddComponent<UIButtonMessage>();
+            buy.target = store.gameObject;
+            buy.functionName = "buy";
             book.BuyedWarn = new GameObject[4];
             for (int i = 0; i < 4; i++) book.BuyedWarn[i] = Panel("BuyedWarn" + i);
             book.gameObject.SetActive(true);
+            store.gameObject.SetActive(true);
             var tabs = Add<SelcetCard>("SelcetCard");
             tabs.Book = new[] { Panel("SpriteBook", active: true), Panel("ItemCardBook"), Panel("SkillCardBook") };
             Add<CardAni>("CardAni", parent: book.showInfo[0]).Card_panel = book.showInfo[0];

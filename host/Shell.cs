@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -16,6 +18,18 @@ namespace Host
 
         /// <summary>Whether wait runs frames in real time (the start: the game server answers in real time).</summary>
         readonly bool realTime;
+
+        /// <summary>The native side of the purchase binding, [DllImport("__Internal")], is the App
+        /// Store stand-in built beside the host; its run loop turns each frame.</summary>
+        static Shell()
+        {
+            foreach (Assembly assembly in new[] { typeof(TELREVIK.iOS.IAP.IAPXT).Assembly, typeof(Shell).Assembly })
+                NativeLibrary.SetDllImportResolver(assembly, (name, from, path) =>
+                    name == "__Internal" ? NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libappstore.so")) : IntPtr.Zero);
+            Player.RunLoop = UP_RunLoop;
+        }
+        [DllImport("__Internal")]
+        static extern void UP_RunLoop();
 
         public Shell(string dataFolder, bool realTime = false)
         {

@@ -19,6 +19,8 @@ namespace UnityEngine
         /// <summary>What scripts threw, as the engine logs it and goes on.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
         public static string SceneName { get; private set; }
+        /// <summary>The device's main run loop, where native code calls back; a turn each frame (the host sets it).</summary>
+        public static Action RunLoop;
         public static bool QuitRequested { get; internal set; }
         /// <summary>How many blank entries an unset array of scene references gets.</summary>
         public const int PlaceholderArrayLength = 11;
@@ -84,6 +86,7 @@ namespace UnityEngine
         // ---------------------------------------------------------------- frames
         public static void Frame()
         {
+            RunLoop?.Invoke();
             frame++;
             Input.StartFrame();
             Time.deltaTime = FrameTime * Time.timeScale;

@@ -27,7 +27,8 @@ namespace Game.Tests
             using (var server = new GameServerRun())
             using (var game = AtActiveCard())
             {
-                game.Run("send ActiveCharacter StartScan\nscan CODE-0001\nwait 0.1");
+                game.Run("send ActiveCharacter StartScan\nscan CODE-0001");
+                Player.Frame(); // sent: the reply can come from the next frame on
                 Assert.True(Waiting());
                 Assert.True(Get("waitLabel").activeSelf);
                 game.Until(() => Get("ActiveSelcet").activeSelf);

@@ -55,6 +55,9 @@ namespace Game.Tests
         {
             Assert.Empty(Player.Errors);
             Player.Reset();
+            // static: the store's events keep the handlers of every store script that subscribed
+            foreach (var f in typeof(TELREVIK.iOS.IAP.IAPXT).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+                if (f.FieldType.Name.StartsWith("EventHandler")) f.SetValue(null, null);
             Directory.Delete(Data, true);
         }
     }

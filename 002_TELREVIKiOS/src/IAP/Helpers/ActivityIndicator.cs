@@ -11,7 +11,7 @@ namespace TELREVIK.iOS.IAP.Helpers {
 
 		private UIView _activityView = null;
 		private UIActivityIndicatorView _activityIndicator = null;
-		private UILabel _activityLabel = null;
+		private TELREVIK.iOS.Native.UIKit.UILabel _activityLabel = null;
 
 		public ActivityIndicator() {
 		}
@@ -37,7 +37,7 @@ namespace TELREVIK.iOS.IAP.Helpers {
 				_activityIndicator.hidesWhenStopped = false;
 				_activityView.AddSubview(_activityIndicator);
 				
-				_activityLabel = new UILabel(viewBounds);
+				_activityLabel = new TELREVIK.iOS.Native.UIKit.UILabel(viewBounds);
 				_activityLabel.textAlignment = NSTextAlignment.Center;
 				_activityLabel.backgroundColor = UIColor.ClearColor();
 				_activityLabel.textColor = UIColor.WhiteColor();
