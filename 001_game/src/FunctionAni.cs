@@ -193,7 +193,7 @@ public class FunctionAni : MonoBehaviour {
         GameObject.Find("Enemy_Hp").transform.localScale = new Vector3(((float)EnemyHP / fightcontrol.GetEnemyHP()) * 255f, 26f, 0f);
         /************弟子*******************/
         Card.SpriteCardInfo spriteID = Fight.CardGroupMgr.group[0].spriteCard.Find((Card.SpriteCardInfo P) => P.id == fightcontrol.GetPlayerID(TABindex));
-        Skilllist = Fight.CardGroupMgr.group[0].skillCard.Where(item => item.attr == spriteID.attr).ToList();
+        Skilllist = Fight.CardGroupMgr.group[0].skillCard.Where(item => (int)item.attr == spriteID.attr).ToList();
         ItemCardCount = Fight.CardGroupMgr.group[0].itemCard.Count;
         if (fightcontrol.GetPlayerCount() == 1)
         {
@@ -393,7 +393,7 @@ public class FunctionAni : MonoBehaviour {
             if (FunctionClick.NewID == "3")
             {
                 Card.SpriteCardInfo spriteID = Fight.CardGroupMgr.group[0].spriteCard.Find((Card.SpriteCardInfo P) => P.id == fightcontrol.GetPlayerID(TABindex));
-                Skilllist = Fight.CardGroupMgr.group[0].skillCard.Where(item => item.attr == spriteID.attr).ToList();
+                Skilllist = Fight.CardGroupMgr.group[0].skillCard.Where(item => (int)item.attr == spriteID.attr).ToList();
                 for (int i = 0; i < Skilllist.Count; i++) 
                 {
                     if (Skilllist[i].mp > PlayerMP[TABindex])

@@ -114,6 +114,64 @@ public class UICheckbox : MonoBehaviour
     }
 }
 
+/// <summary>Moves a value from its start to its end over duration seconds of game time, once played
+/// (forward, or back from the end); the easing method is kept, the motion is linear.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+    public enum Style { Once, Loop, PingPong }
+    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut, Faster }
+    public Style style;
+    public Method method;
+    public float duration = 1f;
+    float factor;
+    bool forward = true, playing;
+
+    public static T Begin<T>(GameObject go, float duration) where T : UITweener
+    {
+        T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+        tween.duration = duration;
+        tween.factor = 0f;
+        tween.Play(true);
+        return tween;
+    }
+
+    public void Play(bool forward)
+    {
+        this.forward = forward;
+        playing = true;
+        enabled = true;
+    }
+
+    void Update()
+    {
+        if (!playing) return;
+        factor = duration <= 0f ? 1f : Mathf.Clamp01(factor + Time.deltaTime / duration);
+        Sample(forward ? factor : 1f - factor);
+        if (factor >= 1f) playing = false;
+    }
+
+    protected abstract void Sample(float t);
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+    public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
+    protected override void Sample(float t) { position = Vector3.Lerp(from, to, t); }
+}
+
+/// <summary>The game's flag on the toolkit's tween button: whether a click is being played.</summary>
+public class UIButtonTween : MonoBehaviour
+{
+    public static bool isOnclick;
+}
+
+/// <summary>The toolkit's on-screen log; here it goes to the engine's log.</summary>
+public static class NGUIDebug
+{
+    public static void Log(string text) { Debug.Log(text); }
+}
+
 public static class NGUITools
 {
     public static void SetActive(GameObject go, bool state) { go.SetActive(state); }

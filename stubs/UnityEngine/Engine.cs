@@ -38,6 +38,15 @@ namespace UnityEngine
         internal static void Clear() { pending.Clear(); down.Clear(); }
     }
 
+    public enum EventType { MouseDown, MouseUp, MouseDrag, Layout, Repaint }
+    /// <summary>The GUI event being handled; with no GUI pass here there is none (Layout).</summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type = EventType.Layout;
+        public Vector2 mousePosition;
+    }
+
     public static class Screen
     {
         public static int width { get { return 960; } }
