@@ -43,6 +43,9 @@ namespace Game.Tests
         public void Dispose()
         {
             gameServer.Stop();
+            // replies still on their way would reach the next run's scene
+            System.Threading.Thread.Sleep(50);
+            while (Gamed.listMsg.TryTake(out _)) { }
             Application.streamingAssetsPath = original;
             Directory.Delete(assets, true);
         }

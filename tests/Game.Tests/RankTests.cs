@@ -32,8 +32,12 @@ namespace Game.Tests
                 socket.SendMsg(100, 3, new Msg_100_3 { name = name, pw = "pw" });
                 socket.SendMsg(100, 4, new Msg_100_4 { name = name, pw = "pw", score = score, level = 3, headId = 2, name2 = name.ToUpper() });
             }
-            for (int i = 0; i < 300 && Gamed.listMsg.Count < users.Length * 2; i++) System.Threading.Thread.Sleep(10);
-            while (Gamed.listMsg.TryTake(out _)) { }
+            // the replies, taken before the scene's own socket would read them
+            for (int i = 0, got = 0; i < 300 && got < users.Length * 2; i++)
+            {
+                System.Threading.Thread.Sleep(10);
+                while (Gamed.listMsg.TryTake(out var reply)) if (reply.event_2 == 3 || reply.event_2 == 4) got++;
+            }
         }
 
         [Fact]
