@@ -201,11 +201,21 @@ namespace Host
             Add<Camera>("BackgroundCamera(Clone)");
         }
 
-        /// <summary>One trackable per card in the database, with DefaultTrackableEventHandler: a frame
-        /// marker (FrameMarker and its id) for an FM_ card, an image target (named as the code reads
-        /// it: its sprite's id) for an IM_ card. Its child "Card" (with a Renderer) gets the script
-        /// for the card's kind, if any.</summary>
-        static void Trackables(Type sprite, Type skill, Type item, Type image, Action<Component> set = null)
+        /// <summary>A trackable the camera reports to its DefaultTrackableEventHandler; an image
+        /// target is named as the code reads it.</summary>
+        static T Target<T>(string name) where T : TrackableBehaviour
+        {
+            var target = Add<T>(name);
+            if (target is ImageTargetBehaviour) target.Trackable.Name = name;
+            target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+            return target;
+        }
+
+        /// <summary>One trackable per card in the database: a frame marker (FrameMarker and its id) for
+        /// an FM_ card, an image target (its sprite's id) for an IM_ card. Its child "Card" (with a
+        /// Renderer) gets the script for the card's kind, if any, which loads characters under
+        /// itself, named "ARSeer_" and their id.</summary>
+        static void Trackables(Type sprite, Type skill, Type item, Type image)
         {
             var sql = new SqlManager();
             sql.OpenSql(sql.DataBaseName);
@@ -218,18 +228,16 @@ namespace Host
                 TrackableBehaviour target;
                 if (trackable.StartsWith("FM_"))
                 {
-                    var marker = Add<MarkerBehaviour>("FrameMarker" + trackable.Substring(3));
+                    var marker = Target<MarkerBehaviour>("FrameMarker" + trackable.Substring(3));
                     marker.mMarkerID = int.Parse(trackable.Substring(3));
                     target = marker;
                 }
-                else
-                {
-                    target = Add<ImageTargetBehaviour>(trackable.Replace("IM", "NO"));
-                    target.Trackable.Name = target.name;
-                }
-                target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+                else target = Target<ImageTargetBehaviour>(trackable.Replace("IM", "NO"));
                 var card = Add<Renderer>("Card", parent: target.gameObject);
-                if (script != null) set?.Invoke(card.gameObject.AddComponent(script));
+                if (script == null) continue;
+                Component loader = card.gameObject.AddComponent(script);
+                script.GetField("parentTransform")?.SetValue(loader, card.transform);
+                script.GetField("characterFirstName")?.SetValue(loader, "ARSeer_");
             }
         }
 
@@ -245,15 +253,8 @@ namespace Host
             touch.gameObject.AddComponent<TouchAnimationPlay>();
             Add<promptScript>("promptScript").promptUI = Panel("promptUI");
             ARCamera();
-            Trackables(typeof(CharacterLoadARExperience), typeof(SkillCheck), typeof(IsItemCard), typeof(CharacterLoadARExpImage), c =>
-            {
-                if (c is CharacterLoadARExperience marker) { marker.characterFirstName = "ARSeer_"; marker.parentTransform = c.transform; }
-                if (c is CharacterLoadARExpImage image) { image.characterFirstName = "ARSeer_"; image.parentTransform = c.transform; }
-            });
-            var movie = Add<ImageTargetBehaviour>("ImageTargetMovie");
-            movie.Trackable.Name = movie.name;
-            movie.gameObject.AddComponent<DefaultTrackableEventHandler>();
-            var load = Add<MovieLoad>("Movie", parent: movie.gameObject);
+            Trackables(typeof(CharacterLoadARExperience), typeof(SkillCheck), typeof(IsItemCard), typeof(CharacterLoadARExpImage));
+            var load = Add<MovieLoad>("Movie", parent: Target<ImageTargetBehaviour>("ImageTargetMovie").gameObject);
             load.gameObject.AddComponent<Renderer>();
             load.parentTransform = load.transform;
         }
@@ -268,8 +269,7 @@ namespace Host
             group.gameObject.SetActive(true);
             Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 1;
             ARCamera();
-            Trackables(typeof(SelectCardLoadSprite), typeof(SelectCardLoadSkill), typeof(SelectCardLoadItem), null, c =>
-                c.GetType().GetField("parentTransform").SetValue(c, c.transform));
+            Trackables(typeof(SelectCardLoadSprite), typeof(SelectCardLoadSkill), typeof(SelectCardLoadItem), null);
         }
 
         /// <summary>The fight on the AR camera: it runs while the fight marker (FrameMarker0) is seen.</summary>
@@ -278,9 +278,7 @@ namespace Host
             FighterSecond(false);
             Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 2;
             ARCamera();
-            var marker = Add<MarkerBehaviour>("FrameMarker0");
-            marker.gameObject.AddComponent<DefaultTrackableEventHandler>();
-            Add<ARFightCtrl>("ARFightCtrl", parent: marker.gameObject).gameObject.AddComponent<Renderer>();
+            Add<ARFightCtrl>("ARFightCtrl", parent: Target<MarkerBehaviour>("FrameMarker0").gameObject).gameObject.AddComponent<Renderer>();
         }
     
         /// <summary>Two sprite cards face to face fight each other.</summary>
@@ -310,11 +308,7 @@ namespace Host
             Add<FreeFight.GetCharacterData>("GetCharacterData");
             Add<AnimationCtrlTest>("AnimationCtrlTest");
             Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 2;
-            Trackables(typeof(CharacterLoadFreeFight), null, null, null, c =>
-            {
-                ((CharacterLoadFreeFight)c).characterFirstName = "ARSeer_";
-                ((CharacterLoadFreeFight)c).parentTransform = c.transform;
-            });
+            Trackables(typeof(CharacterLoadFreeFight), null, null, null);
         }
     
         /// <summary>Card activation: a code scanned or typed is checked by the game server.</summary>

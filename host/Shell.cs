@@ -24,9 +24,13 @@ namespace Host
         static Shell()
         {
             foreach (Assembly assembly in new[] { typeof(TELREVIK.iOS.IAP.IAPXT).Assembly, typeof(Shell).Assembly })
-                NativeLibrary.SetDllImportResolver(assembly, (name, from, path) =>
-                    name == "__Internal" ? NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libappstore.so")) : IntPtr.Zero);
+                NativeLibrary.SetDllImportResolver(assembly, Internal);
             Player.RunLoop = UP_RunLoop;
+        }
+        /// <summary>Resolves "__Internal" to the App Store stand-in.</summary>
+        public static IntPtr Internal(string name, Assembly from, DllImportSearchPath? path)
+        {
+            return name == "__Internal" ? NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libappstore.so")) : IntPtr.Zero;
         }
         [DllImport("__Internal")]
         static extern void UP_RunLoop();
@@ -48,12 +52,8 @@ namespace Host
             switch (words[0])
             {
                 case "wait":
-                    if (!realTime) Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-                    else for (int i = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Player.FrameTime); i > 0 && !Finished; i--)
-                        {
-                            Player.Frame();
-                            Thread.Sleep(TimeSpan.FromSeconds(Player.FrameTime));
-                        }
+                    Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture),
+                        realTime ? () => Thread.Sleep(TimeSpan.FromSeconds(Player.FrameTime)) : (Action)null);
                     return string.Empty;
                 case "send":
                     Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null);
@@ -63,16 +63,14 @@ namespace Host
                     Player.Frame();
                     return string.Empty;
                 case "type":
-                    string[] typed = line.Trim().Split(new[] { ' ' }, 3);
-                    Find(words[1]).GetComponent<UILabel>().text = typed.Length > 2 ? typed[2] : string.Empty;
+                    Find(words[1]).GetComponent<UILabel>().text = Rest(line, 2);
                     return string.Empty;
                 case "track":
                 case "lose":
                     Track(words[0] == "track", line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
                     return string.Empty;
                 case "scan":
-                    string[] read = line.Trim().Split(new[] { ' ' }, 2);
-                    EasyCodeScanner.Read(read.Length > 1 ? read[1] : string.Empty);
+                    EasyCodeScanner.Read(Rest(line, 1));
                     return string.Empty;
                 case "scanner":
                     EasyCodeScanner.Press(words[1]);
@@ -85,6 +83,13 @@ namespace Host
                 default:
                     return "unknown command: " + words[0];
             }
+        }
+
+        /// <summary>The text after the first n words of the line, spaces kept ("" for none).</summary>
+        static string Rest(string line, int n)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, n + 1);
+            return parts.Length > n ? parts[n] : string.Empty;
         }
 
         /// <summary>The AR camera finds (at the pose X Y Z YAW, if given) or loses the named marker or image target.</summary>

@@ -87,18 +87,19 @@ public static class HandleMessage
                 break;
             case 2:
                 int state = Body<Msg_100_2_>(msg).state;
+                ConnectSqlite sqlite = Sqlite();
                 if (state != 0)
                 {
                     Broadcast(CodeError(state));
                 }
-                else if (Sqlite().ActiveState(cardId) == 1)
+                else if (sqlite.ActiveState(cardId) == 1)
                 {
-                    Sqlite().SuccessStrength(cardId);
+                    sqlite.SuccessStrength(cardId);
                     Broadcast("Strengthen");
                 }
                 else
                 {
-                    Sqlite().SuccessActive(cardId);
+                    sqlite.SuccessActive(cardId);
                     Broadcast("SccuessActived");
                 }
                 break;

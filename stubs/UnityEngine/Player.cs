@@ -113,10 +113,16 @@ namespace UnityEngine
                 op.isDone = true;
             }
         }
-        public static void Run(float seconds)
+        /// <summary>Runs frames for that much game time; afterFrame, if any, runs after each (the host
+        /// waits there to keep real time).</summary>
+        public static void Run(float seconds, Action afterFrame = null)
         {
             int frames = (int)Math.Round(seconds / FrameTime);
-            for (int i = 0; i < frames && !QuitRequested; i++) Frame();
+            for (int i = 0; i < frames && !QuitRequested; i++)
+            {
+                Frame();
+                afterFrame?.Invoke();
+            }
         }
 
         static IEnumerable<MonoBehaviour> Live() { return objects.Where(g => !g.destroyed).SelectMany(g => g.components).OfType<MonoBehaviour>(); }

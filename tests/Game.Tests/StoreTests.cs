@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using TELREVIK.iOS.IAP;
@@ -16,8 +15,7 @@ namespace Game.Tests
         // The App Store stand-in's objects, reached by key as a test's own way to change them.
         static StoreTests()
         {
-            NativeLibrary.SetDllImportResolver(typeof(StoreTests).Assembly, (name, from, path) =>
-                name == "__Internal" ? NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libappstore.so")) : IntPtr.Zero);
+            NativeLibrary.SetDllImportResolver(typeof(StoreTests).Assembly, Host.Shell.Internal);
         }
         [DllImport("__Internal")] static extern string UP_NSObject_valueForKey_(string uuid, string key);
         [DllImport("__Internal")] static extern void UP_NSObject_setValue_forKey_(string uuid, string value, string key);

@@ -77,6 +77,10 @@ namespace TELREVIK.iOS.Native.Internals {
 	}
 
 	public static class _Serializer {
+		private static readonly Dictionary<string, Type> wrapperTypes = typeof(_Serializer).Assembly.GetTypes()
+			.Where(t => t.Namespace != null && t.Namespace.StartsWith("TELREVIK.iOS.Native") && typeof(_IosBaseClass).IsAssignableFrom(t))
+			.GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First());
+
 		public static string _Serialize(object obj) {
 			return JsonSerializer.Serialize(ToJson(obj));
 		}
@@ -116,8 +120,7 @@ namespace TELREVIK.iOS.Native.Internals {
 				case JsonValueKind.Object:
 					JsonElement uuid, cls;
 					if (e.TryGetProperty("uuid", out uuid) && e.TryGetProperty("class", out cls)) {
-						Type type = typeof(_Serializer).Assembly.GetTypes().First(t => t.Name == cls.GetString() && t.Namespace.StartsWith("TELREVIK.iOS.Native"));
-						return _ObjectCache._Create(type, uuid.GetString());
+						return _ObjectCache._Create(wrapperTypes[cls.GetString()], uuid.GetString());
 					}
 					return e.EnumerateObject().ToDictionary(p => (object)p.Name, p => FromJson(p.Value));
 				case JsonValueKind.String:
