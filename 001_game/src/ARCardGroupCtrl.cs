@@ -31,6 +31,11 @@ public class ARCardGroupCtrl : MonoBehaviour
         Resources.UnloadUnusedAssets();
         System.GC.Collect();
 
+        //清空跟踪中的列表（如果有的话）
+        DefaultTrackableEventHandler.trackableMarker.Clear();
+        DefaultTrackableEventHandler.trackableShow.Clear();
+        GetMaxFramemarkerNumber.currentFramemarkerNumber = 0;
+
         //编卡界面，卡册信息
         _sqlconn.OpenSql(_sqlconn.DataBaseName);
         GetAllCardDate s0 = new GetAllCardDate();

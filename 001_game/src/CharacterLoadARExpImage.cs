@@ -119,7 +119,7 @@ public class CharacterLoadARExpImage : MonoBehaviour
 
                 _appear = true;
 
-                if(_charactars && GlobleManager.charactersList.ContainsKey(trackableStr))
+                if(_charactars)
                 {
                     GlobleManager.charactersList.Remove(trackableStr);
 
@@ -134,7 +134,7 @@ public class CharacterLoadARExpImage : MonoBehaviour
         {
             _appear = true;
 
-            if (_charactars && GlobleManager.charactersList.ContainsKey(trackableStr))
+            if (_charactars)
             {
                 GlobleManager.charactersList.Remove(trackableStr);
 

@@ -226,11 +226,12 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
                     trackableMarker.Remove(this);
                 }
 
-                // Example: with a cap of 2, freeing one slot drops the count to 1, so the queued
-                // marker re-offered here is shown and the queue is cleared.
-                for (int i = trackableMarker.Count - 1; i >= 0; i--)
+                // Example: with a cap of 2, freeing one slot drops the count to 1, so the first queued
+                // marker re-offered here is shown and clears the queue; the others queue again.
+                List<ITrackableEventHandler> queued = new List<ITrackableEventHandler>(trackableMarker);
+                for (int i = queued.Count - 1; i >= 0; i--)
                 {
-                    trackableMarker[i].OnTrackableStateChanged(TrackableBehaviour.Status.DETECTED, TrackableBehaviour.Status.TRACKED);
+                    queued[i].OnTrackableStateChanged(TrackableBehaviour.Status.DETECTED, TrackableBehaviour.Status.TRACKED);
                 }
             }
         }

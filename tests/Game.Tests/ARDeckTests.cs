@@ -11,9 +11,6 @@ namespace Game.Tests
         {
             var game = new TestGame();
             game.RunUntil("MainMenu");
-            // static: nothing on this way clears the markers an earlier run left shown
-            DefaultTrackableEventHandler.trackableShow.Clear();
-            GetMaxFramemarkerNumber.currentFramemarkerNumber = 0;
             game.Run("send MainMenuUI LoadTanXian");
             game.RunUntil("ChooseSPTTanxian");
             game.Run("send SPTTanXianUICtrl LoadARMode");
@@ -89,8 +86,15 @@ namespace Game.Tests
                 Assert.False(CardGroupCtrl.showNullCardGroup);
                 game.Run("send CardGroupCtrl ARmode");
                 game.RunUntil("ARCardGroup");
-                game.Run("send CardGroupUI SureFunc 1");
+                // left with a card in view, then reached again by the expedition's AR choice
+                game.Run("track FrameMarker1\nwait 0.1\nsend CardGroupUI SureFunc 1");
                 game.RunUntil("MainMenu");
+                game.Run("send MainMenuUI LoadTanXian");
+                game.RunUntil("ChooseSPTTanxian");
+                game.Run("send SPTTanXianUICtrl LoadARMode");
+                game.RunUntil("ARCardGroup");
+                Scan(game, 2);
+                Assert.Equal(new[] { "NO_002" }, Small());
             }
         }
 

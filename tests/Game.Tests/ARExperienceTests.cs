@@ -42,13 +42,17 @@ namespace Game.Tests
         {
             using (var game = AtARExperience())
             {
-                game.Run("track FrameMarker1\ntrack FrameMarker2\ntrack FrameMarker3\ntrack FrameMarker4\ntrack FrameMarker5\ntrack FrameMarker6\nwait 1");
+                game.Run("track FrameMarker1\ntrack FrameMarker2\ntrack FrameMarker3\ntrack FrameMarker4\ntrack FrameMarker5\ntrack FrameMarker6\ntrack FrameMarker7\nwait 1");
                 Assert.Equal(5, GlobleManager.charactersList.Count);
-                Assert.False(Shown("ARSeer_NO_006(Clone)"));
+                Assert.False(Shown("ARSeer_NO_006(Clone)") || Shown("ARSeer_NO_007(Clone)"));
                 Assert.True(Get("overCardMaxNum").activeSelf);
+                // the queue is re-offered once: one queued card takes the freed slot, the other waits again
                 game.Run("lose FrameMarker2\nwait 1.5");
-                Assert.True(Shown("ARSeer_NO_006(Clone)"));
+                Assert.True(Shown("ARSeer_NO_006(Clone)") ^ Shown("ARSeer_NO_007(Clone)"));
                 Assert.False(Shown("ARSeer_NO_002(Clone)"));
+                Assert.Equal(5, GetMaxFramemarkerNumber.currentFramemarkerNumber);
+                game.Run("lose FrameMarker3\nwait 1.5");
+                Assert.True(Shown("ARSeer_NO_006(Clone)") && Shown("ARSeer_NO_007(Clone)"));
                 Assert.Equal(5, GetMaxFramemarkerNumber.currentFramemarkerNumber);
                 Assert.False(Get("overCardMaxNum").activeSelf);
             }
@@ -106,6 +110,9 @@ namespace Game.Tests
         {
             using (var game = AtARExperience())
             {
+                // an image character that has come and gone is no longer touched
+                game.Run("track NO_009\nwait 1\nlose NO_009\nwait 2");
+                Assert.Empty(GlobleManager.showCharactersList);
                 game.Run("track FrameMarker1\ntrack FrameMarker2\nwait 3\nkey A\nwait 0.1");
                 foreach (var (key, number) in new[] { ("FM_1", "001"), ("FM_2", "002") })
                     Assert.Contains(new[] { "normal_attack", "heavy_attack", "skill_attack" },
