@@ -154,8 +154,10 @@ namespace Host
             var buy = book.BuyedBtn.AddComponent<UIButtonMessage>();
             buy.target = store.gameObject;
             buy.functionName = "buy";
-            book.BuyedWarn = new GameObject[4];
+            store.WarnShow = book.BuyedWarn = new GameObject[4];
             for (int i = 0; i < 4; i++) book.BuyedWarn[i] = Panel("BuyedWarn" + i);
+            store.loadingPlan = Panel("loadingPlan");
+            store.loadingPlanBG = Panel("loadingPlanBG");
             book.gameObject.SetActive(true);
             store.gameObject.SetActive(true);
             var tabs = Add<SelcetCard>("SelcetCard");
@@ -298,12 +300,16 @@ namespace Host
             }
             hit.gameObject.SetActive(true);
             var round = Add<FightRound>("FightRound");
+            round.GameOverSprite = Add<UISprite>("GameOverSprite", active: false);
             var restart = Add<UIButtonMessage>("RestartButton", parent: ui.gameObject, active: false);
             restart.target = round.gameObject;
             restart.functionName = "Restart";
             ui.RestartButton = restart.gameObject;
             ui.gameObject.SetActive(true);
-            Add<FightCheckUp>("FightCheckUp");
+            var check = Add<FightCheckUp>("FightCheckUp");
+            check.interruptShow = Add<UISprite>("interruptShow", active: false);
+            check.title = Panel("title", active: true);
+            check.prompt = Panel("prompt", active: true);
             Add<FightResult>("FightResult");
             Add<FreeFight.GetCharacterData>("GetCharacterData");
             Add<AnimationCtrlTest>("AnimationCtrlTest");

@@ -56,6 +56,7 @@ public class FightCheckUp : MonoBehaviour
         _rotationParameter = new float[2];//角色的旋转度数
 
         fightRoundEnd = true;
+        Gofighting = false;
     }
 
     void Update()

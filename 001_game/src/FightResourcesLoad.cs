@@ -39,6 +39,7 @@ public class FightResourcesLoad : MonoBehaviour {//战斗UI系列
 		hitStrengButton[0].SetActive (false);
 		hitStrengButton[1].SetActive (false);
 		hitStrengButtonLoaded = false;
+		isHitStrengButtonActive = false;
 		articleBlood[0].SetActive (false);
 		articleBlood[1].SetActive(false);
 		bloodNum[0].gameObject.SetActive (false);
@@ -104,7 +105,7 @@ public class FightResourcesLoad : MonoBehaviour {//战斗UI系列
 						fightCharactarsDEF [i] = (int)(((tempCard.DEF * 2 + tempCard.quality + 63) * 100 * 1f / 100f + 5f) * 10f);
 						fightCharactarsCurrentHP [i] = fightCharactarsCurrentHPtemp [(i + 3) % 2];
 						fightCharactarsTotalHP [i] = (int)(((tempCard.hp * 2 + tempCard.quality + 63) * 100 * 1f / 100f + 10f + 100f) * 10f);
-						bloodHP [i].text = fightCharactarsCurrentHP [i].ToString () + "/" + fightCharactarsTotalHP [i].ToString ();
+						bloodHP [i].text = ((int)fightCharactarsCurrentHP [i]).ToString () + "/" + fightCharactarsTotalHP [i].ToString ();
 						int mp = tempCard.mp;
 						bloodMP [i].text = mp.ToString () + "/" + mp;
 						print (fightCharactarsCurrentHP [i] + "血量" + fightCharactarsTotalHP [i]);

@@ -11,7 +11,6 @@ namespace Game.Tests
         {
             var game = new TestGame();
             game.RunUntil("MainMenu");
-            FightCheckUp.Gofighting = false; // static: a fight left running by an earlier run
             game.Run("send MainMenuUI LoadSence 2");
             game.RunUntil("FreeFight");
             game.Run("track FrameMarker1 0 0 5 0\n" + second + "\nwait 3.5");
@@ -60,6 +59,10 @@ namespace Game.Tests
                 Assert.Equal("-" + Mathf.CeilToInt(damage), UI().bloodNum[defender].text);
                 Assert.Equal(defender, FightResourcesLoad.attackOne);
                 Assert.True(Get("hitStrengButton" + defender).activeSelf);
+                // the cards swap places: each keeps its hp, shown whole
+                game.Run("track FrameMarker1 -1 0 3 180\ntrack FrameMarker2 0 0 5 0\nwait 0.1");
+                Assert.Equal("精灵一", UI().fightCharactarsNameTextMash[0].text);
+                Assert.All(UI().bloodHP.Take(2), l => Assert.Matches(@"^\d+/\d+$", l.text));
             }
         }
 
@@ -132,6 +135,14 @@ namespace Game.Tests
             {
                 game.Run("send ButtonHitStrength BackToMainMenu");
                 game.RunUntil("MainMenu");
+                // entered again after leaving mid-round: nothing but the prompt shows, and facing cards fight
+                game.Run("send MainMenuUI LoadSence 2");
+                game.RunUntil("FreeFight");
+                Assert.True(Get("title").activeSelf);
+                Assert.DoesNotContain(new[] { "GameOverSprite", "interruptShow", "hitStrengButton0", "hitStrengButton1" }, n => Get(n).activeSelf);
+                game.Run("track FrameMarker1 0 0 5 0\ntrack FrameMarker2 -1 0 3 180\nwait 3.5");
+                Assert.True(FightCheckUp.Gofighting);
+                Assert.True(Get("hitStrengButton" + FightResourcesLoad.attackOne).activeSelf);
             }
         }
     }

@@ -63,11 +63,13 @@ namespace Game.Tests
                 game.Run("wait 0.2");
                 Assert.Equal(SKErrorDomainCode(failed), ("SKErrorDomain", (long)SKError.PaymentNotAllowed));
                 Assert.Equal(Product, failed.productID);
-                Assert.True(Get("WarnShow[0]").activeSelf);
-                Assert.True(Get("WarnShow[2]").activeSelf);
+                Assert.True(Get("BuyedWarn0").activeSelf);
+                Assert.True(Get("BuyedWarn2").activeSelf);
                 Assert.False(Get("loadingPlanBG").activeSelf);
                 Assert.True(Get("BuyedBtn").activeSelf);
                 Assert.Equal(active, ActiveCards());
+                game.Run("send HandBookCtrl OnCancel 2");
+                Assert.False(Get("BuyedWarn0").activeSelf || Get("BuyedWarn2").activeSelf);
             }
         }
         static (string, long) SKErrorDomainCode(TransactionEventArgs e) { return (e.error.domain, e.error.code); }
