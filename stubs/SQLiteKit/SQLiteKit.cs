@@ -20,8 +20,11 @@ public class SQLiteDB
     {
         using (SqliteCommand command = connection.CreateCommand())
         {
-            // A pragma takes no bound parameters, so the key goes in as a quoted literal.
-            command.CommandText = "PRAGMA key = '" + key.Replace("'", "''") + "'";
+            // A pragma takes no bound parameters, so SQLite quotes the bound key first.
+            command.CommandText = "SELECT quote($key)";
+            command.Parameters.AddWithValue("$key", key);
+            command.CommandText = "PRAGMA key = " + (string)command.ExecuteScalar();
+            command.Parameters.Clear();
             command.ExecuteNonQuery();
         }
     }

@@ -127,7 +127,5 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
         /// <summary>A whole number from min up to but not including max (min when max is not above it).</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        /// <summary>A number from min to max, both included.</summary>
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 }

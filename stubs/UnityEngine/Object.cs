@@ -133,7 +133,6 @@ namespace UnityEngine
         {
             Player.Send(this, methodName, value, options);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -222,7 +221,6 @@ namespace UnityEngine
             }
         }
         internal Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal string Path() { return (_parent == null ? "" : _parent.Path()) + "/" + name; }

@@ -2,6 +2,7 @@ using System.Linq;
 using Fight;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -17,13 +18,11 @@ namespace Game.Tests
             game.RunUntil("ARCardGroup");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static void Scan(TestGame game, params int[] markers)
         {
             foreach (int id in markers) game.Run($"track FrameMarker{id}\nwait 0.1\nlose FrameMarker{id}\nwait 1.1");
         }
         static string Remaining() { return Get("CardGroupUI").GetComponent<ARCardGroupCtrl>().lableUI[0].text; }
-        static string[] Small() { return Get("SmallList").transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray(); }
 
         [Fact]
         public void ScanningCardsAddsThemAndRefusesWhatDoesNotFit()
@@ -32,9 +31,9 @@ namespace Game.Tests
             {
                 Assert.Equal("20", Remaining());
                 Scan(game, 1, 2, 205, 298);
-                Assert.Equal(new[] { "NO_001", "NO_002", "Skill_IronWall", "MP" }, Small());
+                Assert.Equal(new[] { "NO_001", "NO_002", "Skill_04", "MP" }, Small());
                 Assert.Equal("14", Remaining());
-                Assert.Equal(1, TestGame.Read(sql => sql.GetCardSkillInfo().Single(c => c.id == "Seer_Skill_IronWall").has));
+                Assert.Equal(1, TestGame.Read(sql => sql.GetCardSkillInfo().Single(c => c.id == "Seer_Skill_04").has));
                 Assert.Equal(1, TestGame.Read(sql => sql.GetCardItemInfo().Single(c => c.id == "Props_MP").has));
                 foreach (var (marker, warning) in new[] { (1, 5), (5, 10) })
                 {

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -14,7 +15,6 @@ namespace Game.Tests
             game.RunUntil("ARExperience");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static bool Shown(string name) { return Player.SceneObjects().Any(g => g.name == name && g.activeInHierarchy); }
 
         [Fact]

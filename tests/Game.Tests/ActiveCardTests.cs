@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using game.GMsg;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -17,7 +18,6 @@ namespace Game.Tests
             game.RunUntil("ActiveCard");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static bool Waiting() { return Get("ActiveUI").GetComponent<WaitForServer>().enabled; }
         static Card.SpriteCardInfo Card(string id) { return TestGame.Read(sql => sql.GetCardSpriteInfo().Single(c => c.id == id)); }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using Fight;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -15,13 +16,10 @@ namespace Game.Tests
             game.RunUntil(screen == 3 ? "CardGroup" : "HandBook");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
-        static GameObject[] Clones(string prefab) { return Player.SceneObjects().Where(g => g.name == prefab + "(Clone)").ToArray(); }
         static void Click(string id)
         {
             Clones("SelectCardItem").First(g => g.GetComponent<UICheckboxControlledObjectSendMes>().sendMesString == id).SendMessage("OnClick");
         }
-        static string[] Small() { return Get("SmallList").transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray(); }
 
         [Fact]
         public void DeckListOpensAFilledDeckAndOffersEmptySlots()
@@ -35,7 +33,7 @@ namespace Game.Tests
                 slots[0].SendMessage("OnClick");
                 Assert.True(Get("cardShowView").activeSelf);
                 var shown = Clones("GroupCardItem");
-                Assert.Equal(new[] { "NO_001", "NO_002", "Skill_Tackle", "Skill_LeafStorm", "HP" }, shown.Select(s => s.GetComponent<UISprite>().spriteName));
+                Assert.Equal(new[] { "NO_001", "NO_002", "Skill_01", "Skill_LeafStorm", "HP" }, shown.Select(s => s.GetComponent<UISprite>().spriteName));
                 Assert.Equal("6", shown[1].GetComponent<CardLV>().LVlabel.text);
                 game.Run("send CardGroupCtrl CloseShowView\nwait 0.1");
                 Assert.Empty(Clones("GroupCardItem"));
@@ -51,17 +49,17 @@ namespace Game.Tests
                 // owned cards only, without hidden sprites or machine skills
                 var offered = Clones("SelectCardItem").Select(g => g.GetComponent<UICheckboxControlledObjectSendMes>().sendMesString).ToList();
                 Assert.Equal(new[] { "NO_001", "NO_002", "NO_003", "NO_004" }, offered.Where(i => i.StartsWith("NO_")));
-                Assert.DoesNotContain("Seer_Skill_Gear", offered);
+                Assert.DoesNotContain("Seer_Skill_07", offered);
                 Assert.DoesNotContain("Props_MP", offered);
                 game.Run("send GroupItem(Clone)#2 OnClick");
                 Assert.Equal(Vector3.zero, Get("cardSelectView").transform.localPosition);
-                Click("NO_003"); Click("NO_004"); Click("Seer_Skill_Heal"); Click("Props_ATK");
-                Assert.Equal(new[] { "NO_003", "NO_004", "Skill_Heal", "ATK" }, Small());
+                Click("NO_003"); Click("NO_004"); Click("Seer_Skill_03"); Click("Props_ATK");
+                Assert.Equal(new[] { "NO_003", "NO_004", "Skill_03", "ATK" }, Small());
                 Assert.Equal("13", Get("costLabel").GetComponent<UILabel>().text);
                 // taking a card out from the chosen row unchecks it in the list
                 Clones("SmallCardItem")[3].SendMessage("OnClick");
                 game.Run("wait 0.1");
-                Assert.Equal(new[] { "NO_003", "NO_004", "Skill_Heal" }, Small());
+                Assert.Equal(new[] { "NO_003", "NO_004", "Skill_03" }, Small());
                 Assert.Equal("14", Get("costLabel").GetComponent<UILabel>().text);
                 game.Run("send CardGroupCtrl OnSaveWarn");
                 Assert.True(Get("warnInfo7").activeSelf);
@@ -78,7 +76,7 @@ namespace Game.Tests
                 var read = new CardGroupMgr(sql);
                 sql.CloseSql();
                 Assert.Equal(new[] { "NO_003", "NO_004" }, CardGroupMgr.group[1].spriteCard.Select(c => c.id));
-                Assert.Equal("Seer_Skill_Heal", CardGroupMgr.group[1].skillCard.Single().id);
+                Assert.Equal("Seer_Skill_03", CardGroupMgr.group[1].skillCard.Single().id);
                 Assert.Equal(6, CardGroupMgr.group[1].cardGroupCost);
             }
         }
@@ -115,7 +113,7 @@ namespace Game.Tests
                 Assert.True(Get("warnInfo3").activeSelf);
                 game.Run("send CardGroupCtrl OnNotSaveWarn");
                 Assert.Equal(Vector3.zero, Get("cardGroupView").transform.localPosition);
-                Click("Seer_Skill_Tackle");
+                Click("Seer_Skill_01");
                 game.Run("send CardGroupCtrl SureSave");
                 Assert.True(Get("warnInfo3").activeSelf);
                 game.Run("send CardGroupCtrl OnNotSaveWarn");

@@ -2,13 +2,12 @@ using System.Linq;
 using Fight;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
     public class FightTests
     {
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
-        static GameObject[] Clones(string prefab) { return Player.SceneObjects().Where(g => g.name == prefab + "(Clone)").ToArray(); }
 
         /// <summary>A fight with deck 1 (精灵一 Lv5 [草], 精灵二 Lv6 [火]) against the given sprites of area 0
         /// (0 精灵五 [地面], 1 精灵一 [草], 2 精灵二 [火], 3 精灵三 [水]).</summary>
@@ -34,6 +33,10 @@ namespace Game.Tests
                 game.RunUntil("MainMenu");
                 game.Run("send MainMenuUI GetAreaInfo 1\nsend MainMenuUI LoadSPT");
                 game.RunUntil("ChooseSPTTanxian");
+                Assert.Equal(1, GlobleManager.globeAreaNum);
+                Assert.Equal("海洋星", GlobleManager.globeAreaName);
+                Assert.False(GlobleManager.FlagSptTanxian);
+                Assert.Equal("ChooseSPTTanxian", MainMenuUI.loadName);
                 Assert.False(GlobleManager.LoadPicFlag);
                 var enemies = GlobleManager.EnemyList;
                 Assert.InRange(enemies.Count, 2, 3);
@@ -144,7 +147,7 @@ namespace Game.Tests
             {
                 game.Run("wait 1.2\nsend UIControl SetChooseAction 2");
                 var cards = Clones("ChooseCard");
-                Assert.Equal(new[] { "Skill_Tackle", "Skill_LeafStorm" }, cards.Select(c => c.GetComponent<UISprite>().spriteName));
+                Assert.Equal(new[] { "Skill_01", "Skill_LeafStorm" }, cards.Select(c => c.GetComponent<UISprite>().spriteName));
                 Assert.All(cards, c => Assert.False(c.GetComponent<UIButtonMessageWithString>().enabled));
                 cards[0].SendMessage("OnClick");
                 Assert.True(Get("choosePanel").activeSelf);

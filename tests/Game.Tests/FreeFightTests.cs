@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -16,7 +17,6 @@ namespace Game.Tests
             game.Run("track FrameMarker1 0 0 5 0\n" + second + "\nwait 3.5");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static FightResourcesLoad UI() { return Get("FreeFightUI").GetComponent<FightResourcesLoad>(); }
         /// <summary>Clicks the attacker's hit button and runs the round to its end.</summary>
         static void Hit(TestGame game) { game.Run($"send hitStrengButton{FightResourcesLoad.attackOne} OnClick\nwait 3"); }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -15,7 +16,6 @@ namespace Game.Tests
             game.RunUntil("MainMenu");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static string[] Icons(string parent)
         {
             return Get(parent).transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray();
@@ -45,21 +45,6 @@ namespace Game.Tests
                 Assert.False(Get("showAreaInfo").activeSelf);
                 game.Run("send Guide_Star CloseGuide");
                 Assert.False(Get("Guide_Star").activeSelf);
-            }
-        }
-
-        [Fact]
-        public void ExpeditionEntryKeepsTheAreaAndGoesToChooseSPTTanxian()
-        {
-            using (var game = AtMainMenu())
-            {
-                GlobleManager.playerinfo.vitality = 8;
-                game.Run("send MainMenuUI GetAreaInfo 2\nsend MainMenuUI LoadSPT");
-                game.RunUntil("ChooseSPTTanxian");
-                Assert.Equal(2, GlobleManager.globeAreaNum);
-                Assert.Equal("火山星", GlobleManager.globeAreaName);
-                Assert.False(GlobleManager.FlagSptTanxian);
-                Assert.Equal("ChooseSPTTanxian", MainMenuUI.loadName);
             }
         }
 
@@ -184,7 +169,7 @@ namespace Game.Tests
                 // a later open reuses the items, with the scroll reset
                 Get("IconPanel").GetComponent<UIPanel>().clipRange = new Vector4(0, 80, 10, 10);
                 game.Run("send UIgetplayerinfo ShowModifyIcon");
-                Assert.Equal(12, Get("IconGrid").transform.childCount);
+                Assert.Equal(12, Get("IconGrid").transform.Cast<Transform>().Count());
                 Assert.Equal(0, Get("IconPanel").GetComponent<UIPanel>().clipRange.y);
             }
         }

@@ -3,6 +3,7 @@ using System.Text;
 using game.GUser;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -17,7 +18,6 @@ namespace Game.Tests
             game.RunUntil("Rank");
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static UIRankValue[] Rows() { return Player.SceneObjects().Where(g => g.name == "RankItem(Clone)").Select(g => g.GetComponent<UIRankValue>()).ToArray(); }
         static UISelfValue Self() { return Get("selfItem").GetComponent<UISelfValue>(); }
 

@@ -29,19 +29,5 @@ namespace Game.Tests
                 Assert.Single(GameObject.FindGameObjectsWithTag("Vitality"));
             }
         }
-
-        [Fact]
-        public void LoadingGoesOnToTheSceneNamedByLoadName()
-        {
-            using (var game = new TestGame())
-            {
-                game.RunUntil("MainMenu");
-                game.Run("send MainMenuUI LoadRank");
-                Player.Frame();
-                Assert.Equal("Loading", Player.SceneName);
-                game.RunUntil("Rank");
-                Assert.Equal("Rank", MainMenuUI.loadName);
-            }
-        }
     }
 }

@@ -7,6 +7,7 @@ using TELREVIK.iOS.Native.StoreKit;
 using TELREVIK.iOS.Native.UIKit;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.TestGame;
 
 namespace Game.Tests
 {
@@ -32,7 +33,6 @@ namespace Game.Tests
             Player.Frame(); // the store script starts and subscribes first
             return game;
         }
-        static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
         static int ActiveCards() { return TestGame.Read(sql => sql.GetCardSpriteInfo().Count(c => c.active == 1)); }
 
         [Fact]

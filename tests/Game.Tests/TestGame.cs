@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -50,6 +51,11 @@ namespace Game.Tests
         }
 
         public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+        public static GameObject Get(string name) { return Player.SceneObjects().First(g => g.name == name); }
+        public static GameObject[] Clones(string prefab) { return Player.SceneObjects().Where(g => g.name == prefab + "(Clone)").ToArray(); }
+        /// <summary>The sprites of the deck screen's small cards, in order.</summary>
+        public static string[] Small() { return Get("SmallList").transform.Cast<Transform>().Select(t => t.GetComponent<UISprite>().spriteName).ToArray(); }
 
         public void Dispose()
         {

@@ -12,16 +12,17 @@ namespace net
 {
     public class GHttp
     {
-        // The addresses come from the settings file.
-        private static string postUrl { get { ServerSettings s = ServerSettings.Load(); return "http://" + s.host + ":" + s.postPort; } }
-        private static string getUrl { get { ServerSettings s = ServerSettings.Load(); return "http://" + s.host + ":" + s.getPort + "/RM"; } }
+        // The addresses come from the settings file, read once.
+        private static ServerSettings settings = ServerSettings.Load();
+        private static string postUrl = "http://" + settings.host + ":" + settings.postPort;
+        private static string getUrl = "http://" + settings.host + ":" + settings.getPort + "/RM";
 
 
         public static byte[] requestGet(string fileurl)
         {
             // The lock is shared with requestPost, so a GET waits for any POST in progress and the
             // reverse.
-            lock (typeof(GHttp))
+            lock (GHttp.getUrl)
             {
                 byte[] buf = null;
                 try
@@ -58,7 +59,7 @@ namespace net
 
         public static byte[] requestPost(string content)
         {
-            lock (typeof(GHttp))
+            lock (GHttp.getUrl)
             {
                 byte[] buf = null;
                 try

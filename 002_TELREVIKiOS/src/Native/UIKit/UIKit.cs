@@ -25,9 +25,6 @@ namespace TELREVIK.iOS.Native.UIKit {
 	}
 
 	public class UIColor : NSObject {
-		public UIColor(_NewHelper helper, string uuid) : base(helper) {
-			_Init("UIColor", uuid);
-		}
 		private UIColor(string name) : base(_newHelper) {
 			_Alloc("UIColor");
 			_SetValue("name", name);
@@ -58,11 +55,9 @@ namespace TELREVIK.iOS.Native.UIKit {
 			get { Rect f = frame; return new Rect(0, 0, f.width, f.height); }
 		}
 		public float alpha {
-			get { return float.Parse(_ValueForKey("alpha"), CultureInfo.InvariantCulture); }
 			set { _SetValue("alpha", value.ToString(CultureInfo.InvariantCulture)); }
 		}
 		public UIColor backgroundColor {
-			get { return _ObjectCache._Create(typeof(UIColor), _ValueForKey("backgroundColor")) as UIColor; }
 			set { _SetValue("backgroundColor", value == null ? "" : value.Uuid); }
 		}
 		public UIView superview {
@@ -86,15 +81,11 @@ namespace TELREVIK.iOS.Native.UIKit {
 	}
 
 	public class UILabel : UIView {
-		public UILabel(_NewHelper helper, string uuid) : base(helper) {
-			_Init("UILabel", uuid);
-		}
 		public UILabel(Rect frame) : base(_newHelper) {
 			_Alloc("UILabel");
 			this.frame = frame;
 		}
 		public string text {
-			get { return _ValueForKey("text"); }
 			set { _SetValue("text", value); }
 		}
 		public NSTextAlignment textAlignment {
@@ -109,9 +100,6 @@ namespace TELREVIK.iOS.Native.UIKit {
 	}
 
 	public class UIActivityIndicatorView : UIView {
-		public UIActivityIndicatorView(_NewHelper helper, string uuid) : base(helper) {
-			_Init("UIActivityIndicatorView", uuid);
-		}
 		/// <summary>
 		/// The large indicator is 37 points square.
 		/// </summary>
@@ -121,9 +109,6 @@ namespace TELREVIK.iOS.Native.UIKit {
 		}
 		public bool hidesWhenStopped {
 			set { _SetValue("hidesWhenStopped", value ? "1" : "0"); }
-		}
-		public bool isAnimating {
-			get { return _ValueForKey("isAnimating") == "1"; }
 		}
 		public void StartAnimating() {
 			_Perform("startAnimating", null);
