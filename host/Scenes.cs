@@ -12,7 +12,7 @@ namespace Host
     {
         static readonly Dictionary<string, Action> table = new Dictionary<string, Action>
         {
-            ["Logo"] = () => Add<test1>("test1"),
+            ["Logo"] = () => Add<test1>("test1").pic = Panels("pic", 2),
             ["LogoGuide"] = () => { },
             ["Loading"] = () => Add<Loading>("Loading"),
             ["MainMenu"] = MainMenu,
@@ -50,6 +50,15 @@ namespace Host
             go.SetActive(active);
             return go;
         }
+        /// <summary>Hidden panels, or hidden objects holding a T, named name0, name1 ...</summary>
+        static GameObject[] Panels(string name, int count, GameObject parent = null)
+        {
+            return Enumerable.Range(0, count).Select(i => Panel(name + i, parent)).ToArray();
+        }
+        static T[] Hidden<T>(string name, int count, GameObject parent = null) where T : Component
+        {
+            return Enumerable.Range(0, count).Select(i => Add<T>(name + i, parent: parent, active: false)).ToArray();
+        }
 
         /// <summary>A hidden prefab that the scripts clone: a placeholder, so its clones come up shown.</summary>
         static GameObject Prefab(string name, params Type[] components)
@@ -84,6 +93,7 @@ namespace Host
             sound.functionName = "SetSoundOnOff";
             menu.Guide_Star = Add<UICloseGuide>("Guide_Star", active: false).gameObject;
             menu.Guide_Info = Add<UICloseGuide>("Guide_Info", active: false).gameObject;
+            menu.notEnoughVitality = Panel("notEnoughVitality");
             menu.showInstruction = new GameObject[5];
             for (int i = 0; i < 5; i++) menu.showInstruction[i] = Add<UICloseGuide>("showInstruction" + i, active: false).gameObject;
             Add<AudioOnOff>("Main Camera", "MainCamera");
@@ -101,7 +111,9 @@ namespace Host
             info.IconItem.GetComponent<UIButtonMessageWithInt>().functionName = "SetIconIndex";
             Add<MainSceneUpdateView>("MainSceneUpdateView");
             Add<GoToActiveCard>("GoToActiveCard");
-            Add<UIGameSoundSetting>("UIGameSoundSetting");
+            var gameSound = Add<UIGameSoundSetting>("UIGameSoundSetting");
+            gameSound.soundOnButton = Panel("soundOnButton", gameSound.gameObject);
+            gameSound.soundOffButton = Panel("soundOffButton", gameSound.gameObject);
             Add<UIPlayInfoSetting>("UIPlayInfoSetting");
             Add<GameSoundControl>("GameSoundControl");
         }
@@ -120,6 +132,9 @@ namespace Host
             group.cardShowView = Panel("cardShowView");
             group.gridUI = Add<UIGrid>("ShowGrid", parent: group.cardShowView).transform;
             group.delWarn = Panel("delWarn");
+            // the fight buttons show when a deck is chosen to fight, the others when decks are edited
+            group.showBtnFight = new[] { Panel("showBtnFight") };
+            group.hideBtnFight = new[] { Panel("hideBtnFight") };
             group.cardGroupItem = Prefab("GroupItem", typeof(UISprite), typeof(UIButtonSound), typeof(UIButtonMessageWithInt));
             var delete = Add<UIButtonMessageWithInt>("delCardGroup", parent: group.cardGroupItem, active: false);
             delete.functionName = "OnDelCardGroupWarn";
@@ -132,10 +147,10 @@ namespace Host
             select.smallListParent = Add<UIGrid>("SmallList", parent: Add<UIPanel>("SmallPanel", parent: group.cardSelectView).gameObject).transform;
             select.smallRefresh = select.smallListParent.parent.GetComponent<UIPanel>();
             select.cardItemCheck = WithLevel(Prefab("SelectCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes), typeof(CardLV)));
+            select.cardItemCheck.GetComponent<UICheckboxControlledObjectSendMes>().target = Panel("selected", select.cardItemCheck);
             select.smallItemCheck = Prefab("SmallCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes));
             select.smallItemCheck.GetComponent<UICheckboxControlledObjectSendMes>().functionName = "OnRemoveSelect";
-            select.warnInfo = new GameObject[Player.PlaceholderArrayLength];
-            for (int i = 0; i < select.warnInfo.Length; i++) select.warnInfo[i] = Panel("warnInfo" + i);
+            select.warnInfo = Panels("warnInfo", Player.PlaceholderArrayLength);
             group.gameObject.SetActive(true);
         }
 
@@ -146,16 +161,18 @@ namespace Host
             book.cardItemCheck.GetComponent<UIButtonMessageWithStruct>().functionName = "showcardinfo";
             book.tabListParent = new Transform[3];
             for (int i = 0; i < 3; i++) book.tabListParent[i] = Add<UIGrid>("BookList" + i).transform;
-            book.showInfo = new[] { Add<ShowSpriteCardInfo>("SpriteInfo", active: false).gameObject,
-                Add<ShowSkillCardInfo>("SkillInfo", active: false).gameObject, Add<ShowItemCardInfo>("ItemInfo", active: false).gameObject };
+            var (sprite, skill, item) = (Add<ShowSpriteCardInfo>("SpriteInfo", active: false), Add<ShowSkillCardInfo>("SkillInfo", active: false), Add<ShowItemCardInfo>("ItemInfo", active: false));
+            sprite.cost = Hidden<UISprite>("cost", 5, sprite.gameObject);
+            skill.cost = Hidden<UISprite>("cost", 5, skill.gameObject);
+            item.cost = Hidden<UISprite>("cost", 5, item.gameObject);
+            book.showInfo = new[] { sprite.gameObject, skill.gameObject, item.gameObject };
             book.BuyedBtn = Panel("BuyedBtn", active: true);
             var store = Add<ARSeerStore>("ARSeerStore", active: false);
             store.BuyedBtn = book.BuyedBtn;
             var buy = book.BuyedBtn.AddComponent<UIButtonMessage>();
             buy.target = store.gameObject;
             buy.functionName = "buy";
-            store.WarnShow = book.BuyedWarn = new GameObject[4];
-            for (int i = 0; i < 4; i++) book.BuyedWarn[i] = Panel("BuyedWarn" + i);
+            store.WarnShow = book.BuyedWarn = Panels("BuyedWarn", 4);
             store.loadingPlan = Panel("loadingPlan");
             store.loadingPlanBG = Panel("loadingPlanBG");
             book.gameObject.SetActive(true);
@@ -187,6 +204,14 @@ namespace Host
             ui.choosePanel = Panel("choosePanel");
             ui.uiGrid = Add<UIGrid>("ChooseGrid", parent: Add<UIPanel>("ChoosePanel", parent: ui.choosePanel).gameObject).gameObject;
             ui.cardPre = Prefab("ChooseCard", typeof(UISprite), typeof(UIButtonMessageWithString));
+            ui.UIBtnClose = Panel("UIBtnClose", ui.choosePanel);
+            ui.Btn_ChooseAction = Panel("Btn_ChooseAction");
+            ui.TimeNumObj = Add<UISprite>("TimeNumObj", active: false).gameObject;
+            (ui.PanelWin, ui.PanelLost, ui.PanelWarn) = (Panel("PanelWin"), Panel("PanelLost"), Panel("PanelWarn"));
+            // up to three on each side, and a fallen mark two places on; levels: players 0-2, enemies 3-5
+            ui.playerIcon = Hidden<UISprite>("playerIcon", 5);
+            ui.enemyIcon = Hidden<UISprite>("enemyIcon", 5);
+            ui.Level = Hidden<UILabel>("Level", 6);
             ui.gameObject.SetActive(true);
             Add<FightRoundCtrl>("FightRoundCtrl");
             Add<AnimationCtrlTest>("AnimationCtrlTest").ResponseFlag = true;
@@ -259,6 +284,7 @@ namespace Host
             var load = Add<MovieLoad>("Movie", parent: Target<ImageTargetBehaviour>("ImageTargetMovie").gameObject);
             load.gameObject.AddComponent<Renderer>();
             load.parentTransform = load.transform;
+            (load.movieWarningWord, load.sameCardWarning, load.overCardMaxNum) = (Panel("movieWarningWord"), Panel("sameCardWarning"), Panel("overCardMaxNum"));
         }
     
         /// <summary>Building a deck by showing cards to the camera, one at a time.</summary>
@@ -268,6 +294,7 @@ namespace Host
             group.UIgrid = Add<UIGrid>("SmallList", parent: group.gameObject).transform;
             group.smallcardItem = Prefab("SmallCardItem", typeof(UISprite), typeof(UICheckbox), typeof(UICheckboxControlledObjectSendMes));
             group.smallcardItem.GetComponent<UICheckboxControlledObjectSendMes>().functionName = "OnRemoveSelect";
+            group.warnInfo = Panels("warnInfo", Player.PlaceholderArrayLength);
             group.gameObject.SetActive(true);
             Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 1;
             ARCamera();
@@ -280,7 +307,9 @@ namespace Host
             FighterSecond(false);
             Add<SetMaxFramemarkerNumber>("SetMaxFramemarkerNumber").currentSceneMaxFramemarkerNumber = 2;
             ARCamera();
-            Add<ARFightCtrl>("ARFightCtrl", parent: Target<MarkerBehaviour>("FrameMarker0").gameObject).gameObject.AddComponent<Renderer>();
+            var fight = Add<ARFightCtrl>("ARFightCtrl", parent: Target<MarkerBehaviour>("FrameMarker0").gameObject);
+            fight.gameObject.AddComponent<Renderer>();
+            (fight.ShowWarn, fight.LeftPic, fight.RightPic, fight.jiantou) = (Panel("ShowWarn"), Panel("LeftPic"), Panel("RightPic"), Panel("jiantou"));
         }
     
         /// <summary>Two sprite cards face to face fight each other.</summary>
@@ -288,6 +317,8 @@ namespace Host
         {
             var ui = Add<FightResourcesLoad>("FreeFightUI", active: false);
             ui.ARcamera = Add<Camera>("ARCamera", "MainCamera");
+            ui.articleBlood = Panels("articleBlood", 2, ui.gameObject);
+            ui.bloodNum = Hidden<UILabel>("bloodNum", 2, ui.gameObject);
             var hit = Add<ButtonHitStrength>("ButtonHitStrength", active: false);
             hit.TimeNumObj = new[] { Add<UISprite>("TimeNum", parent: hit.gameObject, active: false).gameObject };
             ui.hitStrengButton = new GameObject[2];
@@ -323,8 +354,11 @@ namespace Host
             var active = Add<ActiveCharacter>("ActiveCharacter");
             active.inputMode = Panel("inputMode");
             active.inputQRcode = Add<UILabel>("inputQRcode", parent: active.inputMode);
-            Add<ActiveResult>("ActiveResult");
-            Add<ActiveStrengthen>("ActiveStrengthen");
+            var result = Add<ActiveResult>("ActiveResult");
+            (result.successActive, result.successStrengthen, result.ServerDisconnect) = (Panel("successActive"), Panel("successStrengthen"), Panel("ServerDisconnect"));
+            (result.QRcodeWrong, result.QRcodeUsed, result.waitForReturn) = (Panel("QRcodeWrong"), Panel("QRcodeUsed"), Panel("waitForReturn"));
+            var strengthen = Add<ActiveStrengthen>("ActiveStrengthen");
+            (strengthen.ActiveSelcet, strengthen.StrengthenSelcet) = (Panel("ActiveSelcet"), Panel("StrengthenSelcet"));
             Add<ConnectSqlite>("ConnectSqlite").dbname = "db_ARCardass.db";
             WaitingDisplay();
         }
@@ -344,6 +378,9 @@ namespace Host
             rank.UIGrid = Add<UIGrid>("RankGrid", parent: rank.gameObject).gameObject;
             rank.RankItem = Prefab("RankItem", typeof(UIRankValue));
             rank.selfItem = Add<UISelfValue>("selfItem", parent: rank.gameObject).gameObject;
+            rank.LoginRegisiter = Panels("LoginRegisiter", 3);
+            rank.labelWarn = Panels("labelWarn", 6);
+            (rank.loginBtn, rank.panelWarn, rank.waitForReturn) = (Panel("loginBtn"), Panel("panelWarn"), Panel("waitForReturn"));
             rank.gameObject.SetActive(true);
             WaitingDisplay();
         }

@@ -38,17 +38,17 @@ namespace Game.Tests
                 foreach (var (marker, warning) in new[] { (1, 5), (5, 10) })
                 {
                     game.Run($"track FrameMarker{marker}\nwait 0.1");
-                    Assert.True(Get($"warnInfo[{warning}]").activeSelf);
+                    Assert.True(Get($"warnInfo{warning}").activeSelf);
                     game.Run($"lose FrameMarker{marker}\nwait 2.1");
-                    Assert.False(Get($"warnInfo[{warning}]").activeSelf);
+                    Assert.False(Get($"warnInfo{warning}").activeSelf);
                 }
                 Scan(game, 3);
                 game.Run("track FrameMarker4\nwait 0.1");
-                Assert.True(Get("warnInfo[4]").activeSelf);
+                Assert.True(Get("warnInfo4").activeSelf);
                 game.Run("lose FrameMarker4\nwait 1.1");
                 Get("CardGroupUI").GetComponent<ARCardGroupCtrl>().cardGroupMaxCost = 9;
                 game.Run("track FrameMarker202\nwait 0.1");
-                Assert.True(Get("warnInfo[2]").activeSelf);
+                Assert.True(Get("warnInfo2").activeSelf);
                 Assert.Equal(5, Small().Length);
             }
         }
@@ -72,14 +72,14 @@ namespace Game.Tests
             using (var game = AtARCardGroup())
             {
                 game.Run("send CardGroupUI FightOut");
-                Assert.True(Get("warnInfo[3]").activeSelf);
+                Assert.True(Get("warnInfo3").activeSelf);
                 Scan(game, 1);
                 game.Run("send CardGroupUI FightOut");
-                Assert.True(Get("warnInfo[0]").activeSelf);
+                Assert.True(Get("warnInfo0").activeSelf);
                 Assert.Equal("NO_001", CardGroupMgr.currGroup.spriteCard.Single().id);
                 game.Run("send CardGroupUI CancelFunc 0\nsend CardGroupUI ShowOKCancel 1");
-                Assert.False(Get("warnInfo[0]").activeSelf);
-                Assert.True(Get("warnInfo[1]").activeSelf);
+                Assert.False(Get("warnInfo0").activeSelf);
+                Assert.True(Get("warnInfo1").activeSelf);
                 game.Run("send CardGroupUI SureFunc 2");
                 game.RunUntil("CardGroup");
                 Assert.False(CardGroupCtrl.showNullCardGroup);

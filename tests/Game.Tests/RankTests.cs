@@ -69,16 +69,16 @@ namespace Game.Tests
                 using (var game = AtRank(server))
                 {
                     game.Run("send LoadRank goLogin");
-                    Assert.True(Get("labelWarn[3]").activeSelf);
+                    Assert.True(Get("labelWarn3").activeSelf);
                     game.Run("type LoginUserName ann\nsend LoadRank goLogin");
-                    Assert.True(Get("labelWarn[4]").activeSelf);
+                    Assert.True(Get("labelWarn4").activeSelf);
                     game.Run("wait 2.1\ntype LoginPassWord wrong\nsend LoadRank goLogin");
-                    game.Until(() => Get("labelWarn[5]").activeSelf);
+                    game.Until(() => Get("labelWarn5").activeSelf);
                     Assert.Equal("未登陆", Self().RankIndex.text);
                     game.Run("type LoginPassWord pw\nsend LoadRank goLogin");
                     game.Until(() => Self().RankIndex.text == "2");
                     Assert.False(Get("loginBtn").activeSelf);
-                    Assert.False(Get("LoginRegisiter[0]").activeSelf);
+                    Assert.False(Get("LoginRegisiter0").activeSelf);
                     Assert.Equal(new object[] { "ann", "pw" }, new SqlManager().GetItemValue("PlayerInfo", new[] { "PlayerID", "Pwd" }));
                 }
             }
@@ -93,13 +93,13 @@ namespace Game.Tests
                 using (var game = AtRank(server))
                 {
                     game.Run("send LoadRank showLoginReg 1\ntype regisiterName 请输入QQ号码\ntype regisiterPassword1 a\ntype regisiterPassword2 a\nsend LoadRank goRegisier");
-                    Assert.True(Get("labelWarn[3]").activeSelf);
+                    Assert.True(Get("labelWarn3").activeSelf);
                     game.Run("type regisiterName cid\ntype regisiterPassword2 请再输入密码\nsend LoadRank goRegisier");
-                    Assert.True(Get("labelWarn[4]").activeSelf);
+                    Assert.True(Get("labelWarn4").activeSelf);
                     game.Run("type regisiterPassword2 b\nsend LoadRank goRegisier");
-                    Assert.True(Get("labelWarn[2]").activeSelf);
+                    Assert.True(Get("labelWarn2").activeSelf);
                     game.Run("type regisiterName ann\ntype regisiterPassword2 a\nsend LoadRank goRegisier");
-                    game.Until(() => Get("labelWarn[1]").activeSelf);
+                    game.Until(() => Get("labelWarn1").activeSelf);
                     Assert.Equal(string.Empty, new SqlManager().GetItemValue<string>("PlayerInfo", "Pwd"));
                     game.Run("type regisiterName cid\nsend LoadRank goRegisier");
                     game.Until(() => Self().RankIndex.text == "2");
@@ -129,12 +129,12 @@ namespace Game.Tests
             using (var server = new GameServerRun())
             using (var game = AtRank(server))
             {
-                Get("LoginRegisiter[0]").SetActive(true);
+                Get("LoginRegisiter0").SetActive(true);
                 game.Run("send LoadRank showLoginReg 2");
-                Assert.False(Get("LoginRegisiter[0]").activeSelf);
-                Assert.True(Get("LoginRegisiter[2]").activeSelf);
+                Assert.False(Get("LoginRegisiter0").activeSelf);
+                Assert.True(Get("LoginRegisiter2").activeSelf);
                 game.Run("send LoadRank hideLoginReg 2");
-                Assert.False(Get("LoginRegisiter[2]").activeSelf);
+                Assert.False(Get("LoginRegisiter2").activeSelf);
                 game.Run("send LoadRank BackToMainMenu");
                 game.RunUntil("MainMenu");
             }
