@@ -209,8 +209,8 @@ namespace Host
             ui.TimeNumObj = Add<UISprite>("TimeNumObj", active: false).gameObject;
             (ui.PanelWin, ui.PanelLost, ui.PanelWarn) = (Panel("PanelWin"), Panel("PanelLost"), Panel("PanelWarn"));
             // up to three on each side, and a fallen mark two places on; levels: players 0-2, enemies 3-5
-            ui.playerIcon = Hidden<UISprite>("playerIcon", 5);
-            ui.enemyIcon = Hidden<UISprite>("enemyIcon", 5);
+            ui.playerIcon = Hidden<UISprite>("playerIcon", 6);
+            ui.enemyIcon = Hidden<UISprite>("enemyIcon", 6);
             ui.Level = Hidden<UILabel>("Level", 6);
             ui.gameObject.SetActive(true);
             Add<FightRoundCtrl>("FightRoundCtrl");

@@ -36,6 +36,7 @@ public class CamRotateRound : MonoBehaviour {
 						moveAngle +=moveoffest;
 						transform.RotateAround(target.position, target.transform.up, moveoffest);
 					}
+					if(moveoffest != 0) lastpos = Input.GetTouch(0).position;
 				}
 			}
 			
@@ -57,6 +58,7 @@ public class CamRotateRound : MonoBehaviour {
 					moveAngle +=moveoffest;
 					transform.RotateAround(target.position, target.transform.up, moveoffest);
 				}
+				if(moveoffest != 0) first = second;
 			}
 		}
 		

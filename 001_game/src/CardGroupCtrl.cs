@@ -73,7 +73,7 @@ public class CardGroupCtrl : MonoBehaviour
     int delCardGroupNum = -1;
     public void UpdateShowGroup()
     {
-        GameObject _tempGrid = new GameObject();
+        GameObject _tempGrid = null;
         foreach (GameObject per in _cardShowList)
         {
             Destroy(per);
@@ -116,6 +116,7 @@ public class CardGroupCtrl : MonoBehaviour
                     _cardShowList.Add(_tempGrid);
                 }
             }
+            if (_tempGrid == null) continue;
             UIButtonSound[] listsound = _tempGrid.GetComponentsInChildren<UIButtonSound>();
             foreach (UIButtonSound per in listsound)
             {

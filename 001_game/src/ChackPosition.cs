@@ -15,7 +15,7 @@ public class ChackPosition : MonoBehaviour
 
     public float minRotationParameter = 175f;
     public float maxRotationParameter = 190f;
-    private bool hadIdenticalCheck = false;
+    private bool hadIdenticalCheck = true;
     //是否开始运行检查坐标逻辑；
     private bool startChackPosition = false;
 
@@ -50,6 +50,7 @@ public class ChackPosition : MonoBehaviour
 
             //控制刷新hadIdenticalCheck；
             CancelInvoke("IdenticalCheck");
+            hadIdenticalCheck = true;
         }
     }
     

@@ -98,7 +98,7 @@ public class CharacterLoadARExperience : MonoBehaviour
 
                     _tempSound = (GameObject)Instantiate(Resources.Load("SoundPre/Seer_Sound_Appear"));
                     _tempSound.audio.volume = GlobleManager.playerinfo.soundonoff;
-                    StartCoroutine(waitforSound(_tempSound.audio.clip.length));
+                    StartCoroutine(waitforSound(_tempSound, _tempSound.audio.clip.length));
 
                     _appear = false;
                 }
@@ -132,9 +132,9 @@ public class CharacterLoadARExperience : MonoBehaviour
         }
     }
 
-    IEnumerator waitforSound(float sec)
+    IEnumerator waitforSound(GameObject sound, float sec)
     {
         yield return new WaitForSeconds(sec);
-        Destroy(_tempSound);
+        Destroy(sound);
     }
 }

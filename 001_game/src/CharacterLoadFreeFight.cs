@@ -39,13 +39,13 @@ public class CharacterLoadFreeFight : MonoBehaviour
                 if (!GlobleManager.showCharactersList.Contains(_tempSprite))
                 {
                     GlobleManager.showCharactersList.Add(_tempSprite);
-                    //得到精灵的ID找到被激活的精灵
-                    print(_tempSprite.name + "  " + _tempSprite.trackableStr + "  " + _tempSprite.id);
-                    _charactars = (GameObject)GameObject.Instantiate(Resources.Load("Characters/" + characterFirstName + _tempSprite.id));
-                    _charactars.transform.parent = parentTransform.transform;
-                    _charactars.transform.localPosition = new Vector3(0f, 0f, -1f);
-                    _charactars.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
                 }
+                //得到精灵的ID找到被激活的精灵
+                print(_tempSprite.name + "  " + _tempSprite.trackableStr + "  " + _tempSprite.id);
+                _charactars = (GameObject)GameObject.Instantiate(Resources.Load("Characters/" + characterFirstName + _tempSprite.id));
+                _charactars.transform.parent = parentTransform.transform;
+                _charactars.transform.localPosition = new Vector3(0f, 0f, -1f);
+                _charactars.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
                 _oringScale = _charactars.transform.localScale;
 
                 _charactars.SetActive(false);
@@ -78,7 +78,7 @@ public class CharacterLoadFreeFight : MonoBehaviour
                     _tempSound = (GameObject)(GameObject)GameObject.Instantiate(Resources.Load("SoundPre/" + "Seer_Sound_Appear"));
                     _tempSound.GetComponent<AudioSource>().volume = GlobleManager.playerinfo.soundonoff;
 
-                    StartCoroutine(waitforSound(_tempSound.GetComponent<AudioSource>().clip.length));
+                    StartCoroutine(waitforSound(_tempSound, _tempSound.GetComponent<AudioSource>().clip.length));
 
                     _appear = false;
                 }
@@ -117,9 +117,9 @@ public class CharacterLoadFreeFight : MonoBehaviour
         }
     }
 
-    IEnumerator waitforSound(float sec)
+    IEnumerator waitforSound(GameObject sound, float sec)
     {
         yield return new WaitForSeconds(sec);
-        Destroy(_tempSound);
+        Destroy(sound);
     }
 }

@@ -49,6 +49,7 @@ public class ConnectSqlite : MonoBehaviour
                 {
                     log = log + "\nTest Fail with Exception " + e.ToString();
                     log += "\n\n Did you copy test.db into StreamingAssets ?\n";
+                    Debug.Log(log);
                 }
             }
         }
@@ -67,6 +68,7 @@ public class ConnectSqlite : MonoBehaviour
             {
                 log = log + "\nTest Fail with Exception " + e.ToString();
                 log += "\n on WebPlayer it must give an exception, it's normal.";
+                Debug.Log(log);
             }
         }
     }

@@ -85,6 +85,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 					return;
 				}
                 CancelInvoke("Losting");
+                trackableHide.Remove(this);
 
                 if (_finishInvoke == false)
                 {

@@ -116,8 +116,6 @@ public class FightRound : MonoBehaviour
         temp1.go = FightResourcesLoad.fightCharactars[FightResourcesLoad.attackOne];
         temp2.go = FightResourcesLoad.fightCharactars[FightResourcesLoad.defenseOne];
         print(temp1.go.name + temp2.go.name);
-        temp1.animationName = AnimationCtrlTest.animationNameStr[2];
-        temp2.animationName = AnimationCtrlTest.animationNameStr[4];
         Messenger<animationInfo, animationInfo>.Broadcast("PlayAnimationTwo", temp1, temp2, MessengerMode.REQUIRE_LISTENER);        
     }
     void OnEnable()

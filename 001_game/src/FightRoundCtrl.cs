@@ -250,6 +250,10 @@ public class FightRoundCtrl : MonoBehaviour
             _particelNum = 1;
             StartCoroutine("InsParticel", 0);
         }
+        else//蓝不够则跳过，进入下一个动作
+        {
+            RunNextRound();
+        }
     }
     void Player_Skill_Do(string strId)
     {
@@ -380,7 +384,7 @@ public class FightRoundCtrl : MonoBehaviour
         int randomnum = Random.Range(0, SkillCardInfolistMe.Count);
         _willInsSkllCard = SkillCardInfolistMe[randomnum];
         //是否有蓝，没有则进行蓄力
-        if (GlobleManager.EnemyList[0].currMP > _willInsSkllCard.mp)
+        if (GlobleManager.EnemyList[0].currMP >= _willInsSkllCard.mp)
         {
             UIControl.FightMP = _willInsSkllCard.mp;
             Messenger<int, int>.Broadcast("ChangeUI", 1, 1);//扣蓝
@@ -661,7 +665,7 @@ public class FightRoundCtrl : MonoBehaviour
                 }
                 for (int i = 1; i < Count; i++)
                 {
-                    skilltemp[i].curHp += Flag * UIControl.FightDamage;
+                    skilltemp[i].curHp -= UIControl.FightDamage;
                     if (skilltemp[i].curHp > skilltemp[i].maxHP) skilltemp[i].curHp = skilltemp[i].maxHP;
                     if (skilltemp[i].curHp < 0) skilltemp[i].curHp = 0;
                 }
@@ -678,7 +682,7 @@ public class FightRoundCtrl : MonoBehaviour
                 Messenger<int, int>.Broadcast("ChangeUI", PlayerOrEnemy, 1);
                 for (int i = 1; i < Count; i++)
                 {
-                    skilltemp[i].currMP += Flag * UIControl.FightMP;
+                    skilltemp[i].currMP -= UIControl.FightMP;
                     if (skilltemp[i].currMP > skilltemp[i].maxMP) skilltemp[i].currMP = skilltemp[i].maxMP;
                     if (skilltemp[i].currMP < 0) skilltemp[i].currMP = 0;
                 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FreeFightDamage : MonoBehaviour {
 	public static float DAM;
-	public static float[] currentHP;
+	public static float[] currentHP = new float[2];
 	void Start () {
 		currentHP [0] = FreeFight.GetCharacterData.spriteCard [0].hp;
 		currentHP [1] = FreeFight.GetCharacterData.spriteCard [1].hp;
@@ -21,7 +21,7 @@ public class FreeFightDamage : MonoBehaviour {
     }
 
 	void Damage () {
-		if (currentHP [FightAnimation.defense] < DAM) {
+		if (currentHP [FightAnimation.defense] <= DAM) {
 			currentHP [FightAnimation.defense] = 0;
             Messenger.Broadcast("Death",MessengerMode.REQUIRE_LISTENER);
 		} else {

@@ -172,7 +172,7 @@ public class FunctionAR : MonoBehaviour
 
               TC = TabIcon_obj.AddComponent<TabClick>();
               TC.ID = t.ToString();
-              TC.name = "ItemCard" + TC.ID;
+              TC.name = "TabCard" + TC.ID;
 
           }
 
@@ -496,7 +496,7 @@ public class FunctionAR : MonoBehaviour
 
             if (!isRan)
             {
-                Ran = UnityEngine.Random.Range(1, 1);
+                Ran = UnityEngine.Random.Range(1, 4);
                 isRan = true;
                 Debug.Log("Random:" + Ran);
             }
@@ -582,7 +582,7 @@ public class FunctionAR : MonoBehaviour
         }
         
         //func
-        if (Round == 0)
+        if (Round == 0 && !IsInvoking("InitRound"))
         {
             Invoke("InitRound", 1);
         }
@@ -673,7 +673,7 @@ public class FunctionAR : MonoBehaviour
             flag = false;
         }
 
-        if (flag == false && Round > 0)
+        if (flag == false && Round > 0 && !IsInvoking("RoundTurnEnemy"))
         {
             Invoke("RoundTurnEnemy", 0.5f);
 
@@ -751,7 +751,7 @@ public class FunctionAR : MonoBehaviour
 
         flag = false;
 
-        if (flag == false && Round>0)
+        if (flag == false && Round>0 && !IsInvoking("RoundTurnPlayer"))
         {
             Invoke("RoundTurnPlayer",0.5f);
         }
@@ -800,7 +800,7 @@ public class FunctionAR : MonoBehaviour
         }
 
         flag = false;
-        if (flag == false && Round > 0)
+        if (flag == false && Round > 0 && !IsInvoking("RoundTurnPlayer"))
         {
             Invoke("RoundTurnPlayer",0.5f);
         }
@@ -835,7 +835,7 @@ public class FunctionAR : MonoBehaviour
         }
 
         flag = false;
-        if (flag == false && Round > 0)
+        if (flag == false && Round > 0 && !IsInvoking("RoundTurnEnemy"))
         {
             Invoke("RoundTurnEnemy", 0.5f);
         }
@@ -1016,7 +1016,7 @@ public class FunctionAR : MonoBehaviour
             {
                 CurrePlayerOBJ[TABindex].animation.Play("idle@00" + player_ID);
             }
-            if (!CurreMonsterOBJ[0].animation.isPlaying)
+            if (CurreMonsterOBJ[0] != null && !CurreMonsterOBJ[0].animation.isPlaying)
             {
                 CurreMonsterOBJ[0].animation.Play("idle@00" + Enemy_ID);
             }

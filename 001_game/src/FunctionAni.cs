@@ -185,8 +185,8 @@ public class FunctionAni : MonoBehaviour {
         /***************玩家****************/
         PlayerSize = CurrePlayerOBJ[0].transform.localScale;
         CurrePlayerOBJ[0].transform.localScale = new Vector3(0f, 0f, 0f);
-        CurrePlayerOBJ[1].SetActive(false);
-        CurrePlayerOBJ[2].SetActive(false);
+        for (int i = 1; i < PlayerCount; i++)
+            CurrePlayerOBJ[i].SetActive(false);
         GameObject.Find("Player_Mp").transform.localScale = new Vector3(0.01f, 26f, 0f);
         GameObject.Find("Enemy_Mp").transform.localScale = new Vector3(0.01f, 26f, 0f);
         GameObject.Find("Player_Hp").transform.localScale = new Vector3(((float)PlayerHP[TABindex] / fightcontrol.GetPlayerHP(TABindex)) * 255f, 26f, 0f);
@@ -255,13 +255,13 @@ public class FunctionAni : MonoBehaviour {
                 TabIcon_obj.transform.localPosition = TabIcon.transform.localPosition + new Vector3(TabIcon.transform.position.x + 200f * i, 0f, 0f);
                 TC = TabIcon_obj.AddComponent<TabClick>();
                 TC.ID = i.ToString();
-                TC.name = "ItemCard" + TC.ID;
+                TC.name = "TabCard" + TC.ID;
             }
         }
         Destroy(Notpresscard, 0.5f);
         Destroy(SkillCardo, 0.5f);
         Destroy(ItemCardo, 0.5f);
-        Destroy(TabIcon, 0.5f);
+        TabIcon.SetActive(false);
  		SkillCard_panel.SetActive(false);
         ItemCard_panel.SetActive(false);
         Tab_panel.SetActive(false);
@@ -293,11 +293,8 @@ public class FunctionAni : MonoBehaviour {
             SqlManager sql = new SqlManager();
             IdAndSet = sql.GetAuraInfo(Fight.CardGroupMgr.group[0].spriteCard);
             UnityEngine.Debug.Log("jinlin:" + IdAndSet[0].ToString());
-            if (IdAndSet[0] == -1 && IdAndSet[1] == -1)
-            {
-                return;
-            }
         }
+        bool hasAura = !(IdAndSet[0] == -1 && IdAndSet[1] == -1);
         FuncList.Add(0,"IncreaseArrt");
         FuncList.Add(1,"IncreaseHpMax");
         FuncList.Add(2, "EveryHp");
@@ -319,7 +316,8 @@ public class FunctionAni : MonoBehaviour {
         FuncList.Add(18, "LowerHit");
         FuncList.Add(19, "IncreaseHitodds");
         FuncList.Add(21, "IncreaseAllAttr");
-        Messenger.Broadcast(FuncList[IdAndSet[0]], MessengerMode.REQUIRE_LISTENER);
+        if (hasAura)
+            Messenger.Broadcast(FuncList[IdAndSet[0]], MessengerMode.REQUIRE_LISTENER);
         /*******HP计算******/
         PlayerHP[TABindex] = (((PlayerHP[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 10 + PlayerLevel[TABindex])*10;
         EnemyHP = (((EnemyHP * 2) + Enemyquality + 63) * EnemyLevel / 100 + 10 + EnemyLevel) * 10; ;
@@ -334,12 +332,13 @@ public class FunctionAni : MonoBehaviour {
                 for (int i = 0; i < PlayerCount - 1; i++)
                 {
                     TabIcon_obj = Instantiate(TabIcon, transform.position, transform.rotation) as GameObject;
+                    TabIcon_obj.SetActive(true);
                     TabIcon_obj.transform.parent = TabIcon.transform.parent;
                     TabIcon_obj.transform.localScale = TabIcon.transform.localScale;
                     TabIcon_obj.transform.localPosition = TabIcon.transform.localPosition + new Vector3(TabIcon.transform.position.x + 200f * i, 0f, 0f);
                     TC = TabIcon_obj.AddComponent<TabClick>();
                     TC.ID = i.ToString();
-                    TC.name = "ItemCard" + TC.ID;
+                    TC.name = "TabCard" + TC.ID;
                 }
             }
             IsDieMonster = false;
@@ -459,7 +458,7 @@ public class FunctionAni : MonoBehaviour {
 					
 				IsPress = true;
                 FunctionClick.IsOnTounch = false;
-				    if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+				    if (PlayerSP[TABindex] > EnemySP)
 					{    
 						Isplay_player = true;
 						Role = 1;
@@ -482,7 +481,7 @@ public class FunctionAni : MonoBehaviour {
 				{		
 					IsPress = true;
                     FunctionClick.IsOnTounch = false;
-					if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+					if (PlayerSP[TABindex] > EnemySP)
 					{
 						Isplay_player = true;
 						Role = 1;
@@ -506,7 +505,7 @@ public class FunctionAni : MonoBehaviour {
 				{
 					IsPress = true;
                     FunctionClick.IsOnTounch = false;
-					if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+					if (PlayerSP[TABindex] > EnemySP)
 					{
 						Isplay_player = true;
 						Role = 1;
@@ -530,7 +529,7 @@ public class FunctionAni : MonoBehaviour {
 				{
 					IsPress = true;
                     FunctionClick.IsOnTounch = false;
-					if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+					if (PlayerSP[TABindex] > EnemySP)
 					{
 						Isplay_player = true;
 						Role = 1;
@@ -554,7 +553,7 @@ public class FunctionAni : MonoBehaviour {
 				{
 					IsPress = true;
                     FunctionClick.IsOnTounch = false;
-					if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+					if (PlayerSP[TABindex] > EnemySP)
 					{
 						Isplay_player = true;
 						Role = 1;
@@ -578,7 +577,7 @@ public class FunctionAni : MonoBehaviour {
 				{
 					IsPress = true;
                     FunctionClick.IsOnTounch = false;
-					if (fightcontrol.GetPlayerSP(0) > fightcontrol.GetEnemySP())
+					if (PlayerSP[TABindex] > EnemySP)
 					{
 						Isplay_player = true;
 						Role = 1;
@@ -603,7 +602,7 @@ public class FunctionAni : MonoBehaviour {
         {
             if (isRan == false)
             {
-                Ran = Random.Range(1, 1);
+                Ran = Random.Range(1, 4);
                 isRan = true;
                 Debug.Log("Random:" + Ran);
             }
@@ -657,7 +656,7 @@ public class FunctionAni : MonoBehaviour {
                     Destroy(CurrePlayerOBJ[TABindex] , 0.1f);
                 }
             }
-            else
+            else if (!Tab_panel.activeSelf)
             {
                 
                 IsDieMonster = true;
@@ -677,7 +676,7 @@ public class FunctionAni : MonoBehaviour {
             }
             IsWin = true;
         }
-		if(Round == 0)
+		if(Round == 0 && !IsInvoking("InitRound"))
 		{
 			base.Invoke("InitRound",0.4f);
 		}
@@ -751,8 +750,8 @@ public class FunctionAni : MonoBehaviour {
 				Debug.Log(PlayerHP[TABindex] + "hp!!!!");
 			}
 			if(Fight.CardGroupMgr.group[0].itemCard[int.Parse(ItemCardClick.ClickID)].mp != 0) {
-				PlayerMP[TABindex] = Fight.CardGroupMgr.group[0].itemCard[int.Parse(ItemCardClick.ClickID)].mp;
-                GameObject.Find("Player_Mp").transform.localScale += new Vector3((float)PlayerMP[TABindex] / fightcontrol.GetPlayerMP(TABindex) * 255f, 0f, 0f);
+				PlayerMP[TABindex] += Fight.CardGroupMgr.group[0].itemCard[int.Parse(ItemCardClick.ClickID)].mp;
+                GameObject.Find("Player_Mp").transform.localScale += new Vector3((float)Fight.CardGroupMgr.group[0].itemCard[int.Parse(ItemCardClick.ClickID)].mp / fightcontrol.GetPlayerMP(TABindex) * 255f, 0f, 0f);
 				Debug.Log("mp!!!!");
 			}
             flag = false;
@@ -777,15 +776,15 @@ public class FunctionAni : MonoBehaviour {
     {
         if (Isplay_player)
         {
-            string atk = Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].objectto.ToString();
-            int extra = Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].effect;
-            int pos = Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].inspos;
-            int power = Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].power;
+            string atk = Skilllist[int.Parse(SkillCardClick.ClickID)].objectto.ToString();
+            int extra = Skilllist[int.Parse(SkillCardClick.ClickID)].effect;
+            int pos = Skilllist[int.Parse(SkillCardClick.ClickID)].inspos;
+            int power = Skilllist[int.Parse(SkillCardClick.ClickID)].power;
 
-            int PlayerATK_BEFORE = (((PlayerHP[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
-            int EnemyATK_BEFORE = (((EnemyHP * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
-            PlayerMP[TABindex] -= Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].mp;
-            GameObject.Find("Player_Mp").transform.localScale -= new Vector3((float)Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].mp, 0f, 0f);
+            int PlayerATK_BEFORE = (((PlayerATK[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
+            int EnemyATK_BEFORE = (((EnemyATK * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
+            PlayerMP[TABindex] -= Skilllist[int.Parse(SkillCardClick.ClickID)].mp;
+            GameObject.Find("Player_Mp").transform.localScale -= new Vector3((float)Skilllist[int.Parse(SkillCardClick.ClickID)].mp, 0f, 0f);
             Debug.Log(atk.Length);
             switch(atk)
             {       
@@ -804,7 +803,7 @@ public class FunctionAni : MonoBehaviour {
                         EnemyATK -= power;
                             break;
                         case 3:
-                        EnemyDEF -= power;
+                        EnemyDEF = EnemyDEF - power > 1 ? EnemyDEF - power : 1;
                             break;
                         case 4:
                         EnemySP -= power;
@@ -850,7 +849,7 @@ public class FunctionAni : MonoBehaviour {
                         EnemyATK -= power;
                             break;
                         case 3:
-                        EnemyDEF -= power;
+                        EnemyDEF = EnemyDEF - power > 1 ? EnemyDEF - power : 1;
                             break;
                         case 4:
                         EnemySP -= power;
@@ -893,16 +892,15 @@ public class FunctionAni : MonoBehaviour {
                     }
                     break;
             }
-            Debug.Log("POP:"+Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill","Effect"));
+            Debug.Log("POP:"+Skilllist[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill","Effect"));
             if (pos != 0)
             {
-                Instantiate(Resources.Load("Particles/" + Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill", "Effect")), enemy_obj.transform.position, enemy_obj.transform.rotation);
+                Instantiate(Resources.Load("Particles/" + Skilllist[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill", "Effect")), enemy_obj.transform.position, enemy_obj.transform.rotation);
             }
             else
             {
-                Instantiate(Resources.Load("Particles/" + Fight.CardGroupMgr.group[0].skillCard[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill", "Effect")), player_obj.transform.position, player_obj.transform.rotation);
+                Instantiate(Resources.Load("Particles/" + Skilllist[int.Parse(SkillCardClick.ClickID)].id.Replace("Skill", "Effect")), player_obj.transform.position, player_obj.transform.rotation);
             }
-            GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3(20f, 0f, 0f);
 
             IsHitAni = true;
 			Isplay_player = false;
@@ -998,7 +996,7 @@ public class FunctionAni : MonoBehaviour {
         flag = false;
         if (!flag)
         {
-            if (Round > 0)
+            if (Round > 0 && !IsInvoking("RoundTurnPlayer"))
             {
                 base.Invoke("RoundTurnPlayer", 0.5f);
             }
@@ -1047,7 +1045,7 @@ public class FunctionAni : MonoBehaviour {
         flag = false;
         if (!flag)
         {
-            if (Round > 0)
+            if (Round > 0 && !IsInvoking("RoundTurnPlayer"))
             {
                 base.Invoke("RoundTurnPlayer", 0.5f);
             }
@@ -1145,14 +1143,15 @@ public class FunctionAni : MonoBehaviour {
                 Instantiate(Resources.Load("Particles/Seer_Effect_Hit01"), obj.transform.position, obj.transform.rotation);
                 if (FunctionClick.NewID == "2")
                 {
-                    int EnemyATK_BEFORE = (((EnemyHP * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
-                    PlayerHP[TABindex] -= (((((EnemyLevel * 2) / 5) + 2) * 1 * EnemyATK_BEFORE) / (PlayerDEF[TABindex])) * 2;
+                    int EnemyATK_BEFORE = (((EnemyATK * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
+                    int damage = (((((EnemyLevel * 2) / 5) + 2) * 1 * EnemyATK_BEFORE) / (PlayerDEF[TABindex])) * 2;
+                    PlayerHP[TABindex] -= damage;
                     PlayerHP[TABindex] -= 3;
-                    GameObject.Find("Player_Hp").transform.localScale -= new Vector3(3f, 0f, 0f);
+                    GameObject.Find("Player_Hp").transform.localScale -= new Vector3(damage + 3f, 0f, 0f);
                 }
                 else
                 {
-                    int EnemyATK_BEFORE = (((EnemyHP * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
+                    int EnemyATK_BEFORE = (((EnemyATK * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
                     PlayerHP[TABindex] -= 30;
                     GameObject.Find("Player_Hp").transform.localScale -= new Vector3(30f, 0f, 0f);
                 }
@@ -1207,7 +1206,7 @@ public class FunctionAni : MonoBehaviour {
             if (IsHitAni)
             {
                 Instantiate(Resources.Load("Particles/Seer_Effect_Hit01"), enemyobj.transform.position, enemyobj.transform.rotation);
-                int PlayerATK_BEFORE = (((PlayerHP[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
+                int PlayerATK_BEFORE = (((PlayerATK[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
 				Debug.Log("atk::" + PlayerATK_BEFORE);
                 EnemyHP -= 20;
                 GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3((float)20 / fightcontrol.GetEnemyHP() * 255f, 0f, 0f);//一张图片 
@@ -1276,7 +1275,7 @@ public class FunctionAni : MonoBehaviour {
             CurrePlayerOBJ[TABindex].animation.Play("idle@" + player_ID);
         }
           //idle敌方动作
-        if (!CurreMonsterOBJ[0].animation.isPlaying)
+        if (CurreMonsterOBJ[0] != null && !CurreMonsterOBJ[0].animation.isPlaying)
         {
             CurreMonsterOBJ[0].animation.Play("idle@"+ Enemy_ID); 
         }

@@ -1,7 +1,8 @@
 /*
  * Keeps one TCP connection to the game server, opened asynchronously by the constructor. Once
- * connected, a chain of receive callbacks reads into a 4096-byte buffer and splits each read into
- * frames of a 4-byte big-endian length followed by a protobuf CMsg. Each CMsg is appended to
+ * connected, a chain of receive callbacks reads into a 4096-byte buffer and splits what it holds into
+ * frames of a 4-byte big-endian length followed by a protobuf CMsg; an unfinished frame waits at the
+ * start of the buffer for the next read, and the buffer grows when it fills. Each CMsg is appended to
  * Gamed.listMsg. Sending uses the same framing with a blocking write, and a failed send on a
  * dropped connection broadcasts "waitforReturn".
  */
@@ -15,14 +16,15 @@ using System.Threading;
 using game.GMsg;
 
 /// <summary>
-/// Carries the socket and read buffer from one receive callback to the next; a read never exceeds
-/// BufferSize.
+/// Carries the socket and read buffer from one receive callback to the next; the first offset bytes
+/// of the buffer are an unfinished frame kept from the reads before.
 /// </summary>
 public class SocketObject
 {
     public const int BufferSize = 4096;
     public Socket workSocket = null;
     public byte[] buffer = new byte[BufferSize];
+    public int offset;
    
 }
 
@@ -110,6 +112,7 @@ public class GSocket
             int bytesRead = client.EndReceive(ar);
             if (bytesRead > 0)
             {
+                bytesRead += state.offset;
                 int bufferLength = state.buffer.Length;
                 int checkSize = 0;
                 int len;
@@ -127,8 +130,8 @@ public class GSocket
                     sizeMark = (state.buffer[checkSize + 3]) | (state.buffer[checkSize + 2] << 8)
                         | (state.buffer[checkSize + 1] << 16) | (state.buffer[checkSize + 0] << 24);
                     len = sizeMark;
-                    // A frame whose payload runs past the bytes read ends the loop, and the next
-                    // receive writes from offset 0.
+                    // A frame whose payload runs past the bytes read ends the loop, and waits for
+                    // the next receive.
                     if (len < 0 || len > bytesRead - checkSize - 4)
                         break;
 
@@ -166,9 +169,14 @@ public class GSocket
                 }
 
 
-                // The next read reuses the same state object, and a zero-byte read (peer closed)
+                // The unfinished frame moves to the start and the next read goes after it; the
+                // next read reuses the same state object, and a zero-byte read (peer closed)
                 // posts no further receive, ending the chain.
-                client.BeginReceive(state.buffer, 0, SocketObject.BufferSize, 0,
+                state.offset = bytesRead - checkSize;
+                Buffer.BlockCopy(state.buffer, checkSize, state.buffer, 0, state.offset);
+                if (state.offset == state.buffer.Length)
+                    Array.Resize(ref state.buffer, state.buffer.Length * 2);
+                client.BeginReceive(state.buffer, state.offset, state.buffer.Length - state.offset, 0,
                     new AsyncCallback(ReceiveCallback), state);
             }
         }

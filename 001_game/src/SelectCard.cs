@@ -278,8 +278,6 @@ public class SelectCard : MonoBehaviour {
 	}
 	
 	public void ClearTempGroup(){
-		//保存过的卡组已放入CardGroupMgr，另起新的临时卡组
-		_tempGroup = new Fight.CardGroup();
 		for(int i = _selectedItem.Count - 1; i >= 0;i--){
 			_selectedItem[i].GetComponent<UICheckbox>().isChecked = false;
 		}
@@ -326,7 +324,10 @@ public class SelectCard : MonoBehaviour {
 	void OnSave(){
 		CancelFunc(10);
 		CancelFunc(7);
-		Fight.CardGroupMgr.group[cardGroupNum] = _tempGroup;
+		//保存的是临时卡组的副本，之后的编辑不改动已保存的卡组
+		Fight.CardGroupMgr.group[cardGroupNum] = new Fight.CardGroup { cardGroupCost = _tempGroup.cardGroupCost,
+			spriteCard = new List<Card.SpriteCardInfo>(_tempGroup.spriteCard), skillCard = new List<Card.SkillCardInfo>(_tempGroup.skillCard),
+			itemCard = new List<Card.ItemCardInfo>(_tempGroup.itemCard) };
 		print(cardGroupNum+Fight.CardGroupMgr.group[cardGroupNum].spriteCard.Count.ToString());
 		_sqlconn.SetCardInfo(_tempGroup, cardGroupNum + 1);
 		this.gameObject.GetComponent<CardGroupCtrl>().UpdateShowGroup();

@@ -58,7 +58,7 @@ public class SkillCheck : MonoBehaviour
 
                             _tempSound = (GameObject)Instantiate(Resources.Load("SoundPre/" + effName.Replace("Effect", "Sound")));
                             _tempSound.audio.volume = GlobleManager.playerinfo.soundonoff;
-                            StartCoroutine(waitforSound(_tempSound.audio.clip.length));
+                            StartCoroutine(waitforSound(_tempSound, _tempSound.audio.clip.length));
                         }
                     }
 
@@ -86,9 +86,9 @@ public class SkillCheck : MonoBehaviour
         ARExperienceCtrl.CharacterFirst.SetActive(false);
     }
 
-    IEnumerator waitforSound(float sec)
+    IEnumerator waitforSound(GameObject sound, float sec)
     {
         yield return new WaitForSeconds(sec);
-        Destroy(_tempSound);
+        Destroy(sound);
     }
 }

@@ -62,7 +62,8 @@ public class SqlManager
             string sourcePath = Application.streamingAssetsPath + "/" + filename;
             log = log + "asset path is: " + sourcePath;
             WWW localFile = new WWW(sourcePath);
-            Download(localFile);
+            IEnumerator download = Download(localFile);
+            while (download.MoveNext()) { }
             dbvalue = localFile.bytes;
             if (dbvalue != null)
             {
@@ -685,12 +686,13 @@ public class SqlManager
             object[] parameters = new object[] { db, s };
             obj = Activator.CreateInstance(type, parameters);
             type.GetMethod("Step").Invoke(obj, null);
-            GlobleManager.playerinfo.opennum = Convert.ToInt16(type.GetMethod("").Invoke(obj,null));
+            GlobleManager.playerinfo.opennum = Convert.ToInt16(type.GetMethod("GetInteger").Invoke(obj, new object[] { "Opennum" }));
             type.GetMethod("Release").Invoke(obj, null);
 
         }
         catch (Exception e)
         {
+            CloseSql();
             throw new Exception(e.Message);
         }
         CloseSql();

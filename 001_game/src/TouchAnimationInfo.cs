@@ -27,7 +27,7 @@ public class TouchAnimationInfo : MonoBehaviour
             {
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
-                    if (Input.GetTouch(0).position.y > Screen.height * 0.12f && isAnimationRandomAnimation)
+                    if (Input.GetTouch(i).position.y > Screen.height * 0.12f && isAnimationRandomAnimation)
                     {
                         screenTouch = true;
                         if (animationType == -1)

@@ -291,7 +291,7 @@ public class UIControl : MonoBehaviour
                      Level[i].text = "Lv:" + GlobleManager.PlayerList[i].level;
                      if (GlobleManager.PlayerList[i].curHp <= 0)
                      {
-                         playerIcon[i + 2].gameObject.SetActive(true);
+                         playerIcon[i + 3].gameObject.SetActive(true);
                      }
                 }
                 break;
@@ -309,7 +309,7 @@ public class UIControl : MonoBehaviour
                     Level[i+3].text = "Lv:" + GlobleManager.EnemyList[i].level;
                     if (GlobleManager.EnemyList[i].curHp <= 0)
                     {
-                        enemyIcon[i + 2].gameObject.SetActive(true);
+                        enemyIcon[i + 3].gameObject.SetActive(true);
                     }
                 }
                 break;

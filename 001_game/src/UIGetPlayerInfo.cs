@@ -30,7 +30,8 @@ public class UIgetplayerinfo : MonoBehaviour {
     Vector3 _oldUIGridPos;
 
     /// <summary>
-    /// Pending avatar choice, set by SetIconIndex; it starts at -1 until a choice arrives.
+    /// Pending avatar choice, set by SetIconIndex; each open of the picker starts it at the current
+    /// headId.
     /// </summary>
     int IconIndex = -1;
 
@@ -108,6 +109,7 @@ public class UIgetplayerinfo : MonoBehaviour {
 
     void ShowModifyIcon() {
         ModifyIcon.SetActive(true);
+        IconIndex = GlobleManager.playerinfo.headId;
         if (IconList.Count == 0) {
             int maxNum = 10;
             //产生可选头像

@@ -42,22 +42,22 @@ public class UpdateVitality : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         TimeSpan timeDif = DateTime.Now - Convert.ToDateTime(strTime);
-        // More than 5 whole minutes (days included) means at least 6; for example, 7 minutes adds 7/5 = 1 point.
+        // 5 whole minutes (days included) or more; for example, 7 minutes adds 7/5 = 1 point.
         minites = (int)timeDif.TotalMinutes;
-        if (minites > 5) {
+        if (minites >= 5) {
             StartCoroutine(ChangeSqlDate());
         }
     }
 
     IEnumerator ChangeSqlDate() {
-        // The baseline restarts at now, so leftover minutes are not carried into the next
-        // interval.
-        strTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+        // The baseline moves on by the whole intervals counted, so leftover minutes carry into the
+        // next interval.
+        strTime = Convert.ToDateTime(strTime).AddMinutes(minites / 5 * 5).ToString("yyyy-MM-dd HH:mm");
         int updatenum = _sqlconl.GetItemValue<int>("PlayerInfo", "Vitality") + minites/5;
         GlobleManager.playerinfo.vitality =  updatenum <= 50 ? updatenum : 50;
 
         _sqlconl.SetItemValue<int>("PlayerInfo", "Vitality", updatenum <= 50 ? updatenum : 50);//update vitality num
-        _sqlconl.SetItemValue<string>("PlayerInfo", "Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm"));//update last time
+        _sqlconl.SetItemValue<string>("PlayerInfo", "Time", strTime);//update last time
 
         yield return null;
     }

@@ -198,6 +198,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
         public void CancelInvoke() { Player.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
     }
 
     public class Transform : Component, IEnumerable

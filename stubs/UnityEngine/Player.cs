@@ -303,6 +303,10 @@ namespace UnityEngine
         {
             invokes.Add(new Timed { target = owner, name = name, time = Time.time + Math.Max(time, 0.0001f) });
         }
+        internal static bool IsInvoking(MonoBehaviour owner, string name)
+        {
+            return invokes.Exists(i => ReferenceEquals(i.target, owner) && i.name == name);
+        }
         internal static void CancelInvoke(MonoBehaviour owner, string name)
         {
             invokes.RemoveAll(i => ReferenceEquals(i.target, owner) && (name == null || i.name == name));

@@ -146,9 +146,9 @@ namespace Game.Tests
             using (var server = new GameServerRun())
             {
                 Seed(server, ("ann", 5));
-                Assert.Equal("ANN 5\n", Encoding.UTF8.GetString(net.GHttp.requestGet("/top")).TrimEnd('\0'));
-                Assert.Equal(1024, net.GHttp.requestGet("/top").Length);
-                Assert.StartsWith("users 1\ncodes 4\nused 0\n", Encoding.UTF8.GetString(net.GHttp.requestPost("anything")));
+                // the whole answer, no more
+                Assert.Equal("ANN 5\n", Encoding.UTF8.GetString(net.GHttp.requestGet("/top")));
+                Assert.Equal("users 1\ncodes 4\nused 0\n", Encoding.UTF8.GetString(net.GHttp.requestPost("anything")));
                 Assert.Null(net.GHttp.requestGet(null));
                 Assert.Null(net.GHttp.requestPost(string.Empty));
             }

@@ -1,7 +1,7 @@
 /*
  * Fetches and posts small payloads to the game server over HTTP, returning the raw response bytes.
  * Both methods lock the same object, so only one request runs at a time across the class, and each
- * returns a fixed-size buffer filled by a single read of the response stream, or null.
+ * returns the whole response, read to its end, or null when the request or the read fails.
  */
 using System;
 using System.Net;
@@ -37,21 +37,20 @@ namespace net
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
                     req.Method = "GET";
                     Console.WriteLine("url=" + url);
-                    System.Net.WebResponse response = req.GetResponse();
-
-
-                    Stream responseStream = response.GetResponseStream();
-                    buf = new byte[1024];
-                    // Only one read is made, and its byte count is discarded, so callers get the
-                    // whole 1024-byte array.
-                    responseStream.Read(buf, 0, buf.Length);
+                    using (System.Net.WebResponse response = req.GetResponse())
+                    using (Stream responseStream = response.GetResponseStream())
+                    {
+                        MemoryStream whole = new MemoryStream();
+                        responseStream.CopyTo(whole);
+                        buf = whole.ToArray();
+                    }
 
                     return buf;
                 }
-                catch (IOException e) { }
+                catch (IOException e) { Debug.Log(e.Message); }
+                catch (WebException e) { Debug.Log(e.Message); }
 
-                // Reached after an IOException, returning null or the buffer allocated before the
-                // failure.
+                // Reached after a failed request or read, returning null.
                 return buf;
             }
         }
@@ -71,16 +70,24 @@ namespace net
                     }
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(postUrl);
                     req.Method = "POST";
-                    System.Net.WebResponse response = req.GetResponse();
-
-
-                    Stream responseStream = response.GetResponseStream();
-                    buf = new byte[2048];
-                    responseStream.Read(buf, 0, buf.Length);
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes(content);
+                    req.ContentLength = body.Length;
+                    using (Stream requestStream = req.GetRequestStream())
+                    {
+                        requestStream.Write(body, 0, body.Length);
+                    }
+                    using (System.Net.WebResponse response = req.GetResponse())
+                    using (Stream responseStream = response.GetResponseStream())
+                    {
+                        MemoryStream whole = new MemoryStream();
+                        responseStream.CopyTo(whole);
+                        buf = whole.ToArray();
+                    }
 
                     return buf;
                 }
-                catch (IOException e) { }
+                catch (IOException e) { Debug.Log(e.Message); }
+                catch (WebException e) { Debug.Log(e.Message); }
 
                 return buf;
             }
