@@ -42,6 +42,8 @@ namespace Game.Tests
         {
             using (var game = AtARExperience())
             {
+                // found again within its second, then lost: a card that waits later is still offered
+                game.Run("track FrameMarker6\nwait 0.1\nlose FrameMarker6\nwait 0.5\ntrack FrameMarker6\nwait 0.1\nlose FrameMarker6\nwait 1.5");
                 game.Run("track FrameMarker1\ntrack FrameMarker2\ntrack FrameMarker3\ntrack FrameMarker4\ntrack FrameMarker5\ntrack FrameMarker6\ntrack FrameMarker7\nwait 1");
                 Assert.Equal(5, GlobleManager.charactersList.Count);
                 Assert.False(Shown("ARSeer_NO_006(Clone)") || Shown("ARSeer_NO_007(Clone)"));

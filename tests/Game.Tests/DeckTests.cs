@@ -64,6 +64,8 @@ namespace Game.Tests
                 game.Run("send CardGroupCtrl OnSaveWarn");
                 Assert.True(Get("warnInfo7").activeSelf);
                 game.Run("send CardGroupCtrl SureFunc 3\nwait 0.1");
+                Click("NO_004");
+                Assert.Equal(2, CardGroupMgr.group[1].spriteCard.Count);
                 Assert.Equal(new[] { "卡组", "卡组", "空白添加", "空白添加", "空白添加" }, Clones("GroupItem").Select(s => s.GetComponent<UISprite>().spriteName));
                 game.Run("wait 1");
                 Assert.Equal(new Vector3(-1500f, 0f, 0f), Get("cardSelectView").transform.localPosition);

@@ -168,6 +168,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWholeSideSkillHealsEveryAllyAndOneBeyondTheMpIsPassedOver()
+        {
+            using (var game = InFight(false, (3, 4)))
+            {
+                UIControl.TimeStop = true;
+                game.Run("wait 1.2");
+                FightDate me = GlobleManager.PlayerList[0], ally = GlobleManager.PlayerList[1];
+                ally.curHp = 1;
+                me.currMP = 60;
+                Messenger<string>.Broadcast("Player_Skill_Do", "Seer_Skill_03");
+                Messenger.Broadcast("Player_Skill");
+                game.Run("wait 4");
+                Assert.True(ally.curHp > 1);
+                // the MP gone by its turn, the skill is passed over and the round goes on
+                UIControl.TimeStop = true;
+                me.currMP = 0;
+                Messenger<string>.Broadcast("Player_Skill_Do", "Seer_Skill_01");
+                Messenger<int>.Broadcast("ChooseAction", 2);
+                game.Run("wait 8");
+                Assert.True(game.Find<UIControl>("UIControl").Btn_ChooseAction.activeSelf);
+            }
+        }
+
+        [Fact]
         public void PowerAndSwitchRunThroughTheRoundQueue()
         {
             using (var game = InFight(false, (3, 4)))

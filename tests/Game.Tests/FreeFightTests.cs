@@ -87,6 +87,10 @@ namespace Game.Tests
                 Assert.Equal(5, ButtonHitStrength.hitStrengthValue);
                 Assert.Equal("nothing", ButtonHitStrength.skillName);
                 Assert.Equal(1f, FightResult.CriticalMultplier);
+                // the hit with nothing plays the attacker's normal attack
+                Player.Frame();
+                int a = FightResourcesLoad.attackOne;
+                Assert.True(FightResourcesLoad.fightCharactars[a].animation.IsPlaying("normal_attack@" + FightResourcesLoad.fightCharactarsID[a].Split('_')[1]));
             }
         }
 

@@ -155,6 +155,9 @@ namespace Game.Tests
                 Assert.Equal("新名字", new SqlManager().GetItemValue<string>("PlayerInfo", "Name"));
                 Assert.Equal("新名字", game.Find<UILabel>("playName").text);
 
+                // confirmed without a tap, the avatar stays
+                game.Run("send UIgetplayerinfo ShowModifyIcon\nsend UIgetplayerinfo UpdateIcon");
+                Assert.Equal(1, new SqlManager().GetItemValue<int>("PlayerInfo", "HeadID"));
                 game.Run("send UIgetplayerinfo ShowModifyIcon");
                 var items = Get("IconGrid").transform.Cast<Transform>().Select(t => t.GetComponent<UICheckbox>()).ToList();
                 Assert.Equal(12, items.Count);
@@ -204,14 +207,20 @@ namespace Game.Tests
                 Assert.Equal(43, GlobleManager.playerinfo.vitality);
                 // while running: more than five minutes since the last count add a point each five
                 var vitality = game.Find<UpdateVitality>("UpdateVitality");
-                typeof(UpdateVitality).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(vitality, DateTime.Now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm"));
+                var strTime = typeof(UpdateVitality).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance);
+                string eleven = DateTime.Now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm");
+                strTime.SetValue(vitality, eleven);
                 Player.Frame();
                 Assert.Equal(45, sql.GetItemValue<int>("PlayerInfo", "Vitality"));
+                // the minute left over counts towards the next point, and five minutes make one
+                Assert.Equal(DateTime.Parse(eleven).AddMinutes(10).ToString("yyyy-MM-dd HH:mm"), sql.GetItemValue<string>("PlayerInfo", "Time"));
+                strTime.SetValue(vitality, DateTime.Now.AddMinutes(-5).ToString("yyyy-MM-dd HH:mm"));
+                Player.Frame();
+                Assert.Equal(46, sql.GetItemValue<int>("PlayerInfo", "Vitality"));
                 // a day and five minutes away fill it to the cap, while running and at the start
                 sql.SetItemValue("PlayerInfo", "Vitality", 30);
                 string dayAgo = DateTime.Now.AddDays(-1).AddMinutes(-5).ToString("yyyy-MM-dd HH:mm");
-                typeof(UpdateVitality).GetField("strTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(vitality, dayAgo);
+                strTime.SetValue(vitality, dayAgo);
                 Player.Frame();
                 Assert.Equal(50, GlobleManager.playerinfo.vitality);
                 sql.SetItemValue("PlayerInfo", "Time", dayAgo);
