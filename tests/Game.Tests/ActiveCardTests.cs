@@ -109,7 +109,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SeveralFramesInOneReadAreEachQueued()
+        public void FramesInOneReadOrSplitAcrossReadsAreEachQueuedWhole()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -118,18 +118,26 @@ namespace Game.Tests
                 new GSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
-                    var frames = new System.IO.MemoryStream();
-                    for (int i = 1; i <= 3; i++)
+                    byte[] Frame(CMsg msg)
                     {
                         var body = new System.IO.MemoryStream();
-                        ProtoBuf.Serializer.Serialize(body, new CMsg { event_1 = 100, event_2 = i });
-                        frames.Write(new byte[] { 0, 0, 0, (byte)body.Length }, 0, 4);
-                        body.WriteTo(frames);
+                        ProtoBuf.Serializer.Serialize(body, msg);
+                        int n = (int)body.Length;
+                        return new[] { (byte)(n >> 24), (byte)(n >> 16), (byte)(n >> 8), (byte)n }.Concat(body.ToArray()).ToArray();
                     }
-                    client.GetStream().Write(frames.ToArray(), 0, (int)frames.Length);
-                    for (int i = 0; i < 200 && Gamed.listMsg.Count < 3; i++) System.Threading.Thread.Sleep(10);
+                    var stream = client.GetStream();
+                    byte[] three = Enumerable.Range(1, 3).SelectMany(i => Frame(new CMsg { event_1 = 100, event_2 = i })).ToArray();
+                    stream.Write(three, 0, three.Length);
+                    // a frame split across two reads, then one longer than the read buffer
+                    byte[] split = Frame(new CMsg { event_1 = 100, event_2 = 4 }), big = Frame(new CMsg { event_1 = 100, event_2 = 5, msgbody = new byte[5000] });
+                    stream.Write(split, 0, 6);
+                    System.Threading.Thread.Sleep(200);
+                    stream.Write(split, 6, split.Length - 6);
+                    stream.Write(big, 0, big.Length);
+                    for (int i = 0; i < 200 && Gamed.listMsg.Count < 5; i++) System.Threading.Thread.Sleep(10);
                 }
-                Assert.Equal(new[] { 1, 2, 3 }, Gamed.listMsg.Select(m => m.event_2));
+                Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Gamed.listMsg.Select(m => m.event_2));
+                Assert.Equal(5000, Gamed.listMsg.Last().msgbody.Length);
             }
             finally
             {

@@ -1,9 +1,5 @@
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using game.GMsg;
 using game.GUser;
 using UnityEngine;
 using Xunit;
@@ -156,38 +152,6 @@ namespace Game.Tests
                 Assert.Null(net.GHttp.requestGet(null));
                 Assert.Null(net.GHttp.requestPost(string.Empty));
             }
-        }
-
-        [Fact]
-        public void AReplySplitAcrossReadsOrLongerThanTheBufferArrivesWhole()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            try
-            {
-                new GSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-                using (var client = listener.AcceptTcpClient())
-                {
-                    byte[] Frame(CMsg msg)
-                    {
-                        var body = new MemoryStream();
-                        ProtoBuf.Serializer.Serialize(body, msg);
-                        int n = (int)body.Length;
-                        return new[] { (byte)(n >> 24), (byte)(n >> 16), (byte)(n >> 8), (byte)n }.Concat(body.ToArray()).ToArray();
-                    }
-                    byte[] small = Frame(new CMsg { event_1 = 100, event_2 = 5 }), big = Frame(new CMsg { event_1 = 100, event_2 = 6, msgbody = new byte[5000] });
-                    var stream = client.GetStream();
-                    stream.Write(small, 0, 6);
-                    System.Threading.Thread.Sleep(200);
-                    stream.Write(small, 6, small.Length - 6);
-                    stream.Write(big, 0, big.Length);
-                    Assert.True(Gamed.listMsg.TryTake(out CMsg first, 2000));
-                    Assert.True(Gamed.listMsg.TryTake(out CMsg second, 2000));
-                    Assert.Equal(5, first.event_2);
-                    Assert.Equal(5000, second.msgbody.Length);
-                }
-            }
-            finally { listener.Stop(); }
         }
     }
 }
