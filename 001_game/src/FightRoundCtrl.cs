@@ -327,8 +327,7 @@ public class FightRoundCtrl : MonoBehaviour
     }
     void Player_TabSprite_Do(int Index)
     {
-        FightDate _tempDate = new FightDate();
-        _tempDate = GlobleManager.PlayerList[0];
+        FightDate _tempDate = GlobleManager.PlayerList[0];
         GlobleManager.PlayerList[0] = GlobleManager.PlayerList[Index];
         GlobleManager.PlayerList[Index] = _tempDate;
         Messenger<int, int>.Broadcast("ResetUI", 0, 0);
@@ -507,8 +506,7 @@ public class FightRoundCtrl : MonoBehaviour
             StartCoroutine("HideEnmeySprite", _tempDeath.transform.parent.animation["death"].length);
             if (GlobleManager.EnemyList[0].curHp <= 0)
             {
-                FightDate _tempDate = new FightDate();
-                _tempDate = GlobleManager.EnemyList[0];
+                FightDate _tempDate = GlobleManager.EnemyList[0];
                 for (int i = 1; i < GlobleManager.EnemyList.Count; i++)
                 {
                     if (GlobleManager.EnemyList[i].curHp > 0)

@@ -165,10 +165,9 @@ public class SqlManager
             {
                 if (_tempStr[i] != string.Empty)
                 {
-                    Card.SpriteCardInfo card = new Card.SpriteCardInfo();
                     // List.Find returns null when no card has that ID, so the result can hold null
                     // entries; order and repeats follow the stored string.
-                    card = temp.Find(delegate(Card.SpriteCardInfo P) { return P.id == _tempStr[i]; });
+                    Card.SpriteCardInfo card = temp.Find(delegate(Card.SpriteCardInfo P) { return P.id == _tempStr[i]; });
                     pointerCards.Add(card);
                 }
             }
@@ -191,8 +190,7 @@ public class SqlManager
             {
                 if (_tempStr[i] != string.Empty)
                 {
-                    Card.SkillCardInfo card = new Card.SkillCardInfo();
-                    card = temp.Find(delegate(Card.SkillCardInfo P) { return P.id == _tempStr[i]; });
+                    Card.SkillCardInfo card = temp.Find(delegate(Card.SkillCardInfo P) { return P.id == _tempStr[i]; });
                     pointerCards.Add(card);
                 }
             }
@@ -215,8 +213,7 @@ public class SqlManager
             {
                 if (_tempStr[i] != string.Empty)
                 {
-                    Card.ItemCardInfo card = new Card.ItemCardInfo();
-                    card = temp.Find(delegate(Card.ItemCardInfo P) { return P.id == _tempStr[i]; });
+                    Card.ItemCardInfo card = temp.Find(delegate(Card.ItemCardInfo P) { return P.id == _tempStr[i]; });
                     pointerCards.Add(card);
                 }
             }
@@ -433,8 +430,7 @@ public class SqlManager
                     {
                         if (_tempStr[i] != string.Empty)
                         {
-                            Card.SpriteCardInfo sCard = new SpriteCardInfo();
-                            sCard = allSprite.Find(delegate(Card.SpriteCardInfo P) { return P.id == _tempStr[i]; });
+                            Card.SpriteCardInfo sCard = allSprite.Find(delegate(Card.SpriteCardInfo P) { return P.id == _tempStr[i]; });
                             areaSprite.Add(sCard);
                         }
                     }

@@ -20,9 +20,8 @@ public class TypeSeclect : MonoBehaviour {
 		{
 			
 			Boss_panel.gameObject.SetActive (true);
-			FightDate BossFight = new FightDate();
 			level = (GlobleManager.globeAreaNum+1) * 5 + 3;
-			BossFight = FightDate.SetDate (GlobleManager.globeAreaNum,0,level);
+			FightDate BossFight = FightDate.SetDate (GlobleManager.globeAreaNum,0,level);
 
 			GlobleManager.EnemyList.Add(BossFight);
 			
@@ -41,9 +40,8 @@ public class TypeSeclect : MonoBehaviour {
 			case 1:
 				int count1 = Fight.AreaSpriteMgr.AreaspriteCard[GlobleManager.globeAreaNum].spriteCard.Count;
 				int num1 = Random.Range(1, count1);
-				FightDate date1 = new FightDate();
 				level = Random.Range (GlobleManager.globeAreaNum * 5 + 1, (GlobleManager.globeAreaNum + 1) * 5);
-				date1 = FightDate.SetDate(GlobleManager.globeAreaNum, num1,level);
+				FightDate date1 = FightDate.SetDate(GlobleManager.globeAreaNum, num1,level);
 				GlobleManager.EnemyList.Add(date1);
 
 				spriteIcon = Instantiate( iconSprite) as GameObject;
@@ -65,9 +63,8 @@ public class TypeSeclect : MonoBehaviour {
 				int num3=Random.Range( 1,count-count/2)+num;
 
 
-				FightDate date2 = new FightDate();
 				level = Random.Range (GlobleManager.globeAreaNum * 5 + 1, (GlobleManager.globeAreaNum + 1) * 5);
-				date2 = FightDate.SetDate(GlobleManager.globeAreaNum, num,level);
+				FightDate date2 = FightDate.SetDate(GlobleManager.globeAreaNum, num,level);
 				GlobleManager.EnemyList.Add(date2);
 				
 				spriteIcon = Instantiate( iconSprite) as GameObject;
@@ -78,7 +75,6 @@ public class TypeSeclect : MonoBehaviour {
 				spriteIcon.GetComponentInChildren<UILabel>().text = "Lv:" + level;
 
 
-				date2 = new FightDate();
 				level = Random.Range (GlobleManager.globeAreaNum * 5 + 1, (GlobleManager.globeAreaNum + 1) * 5);
 				date2 = FightDate.SetDate(GlobleManager.globeAreaNum, num3,level);
 				GlobleManager.EnemyList.Add(date2);
@@ -95,8 +91,7 @@ public class TypeSeclect : MonoBehaviour {
 				break;
 			}
 
-			FightDate tempDate = new FightDate ();
-			tempDate = GlobleManager.EnemyList [0];
+			FightDate tempDate = GlobleManager.EnemyList [0];
 			GlobleManager.EnemyList [0] = GlobleManager.EnemyList [GlobleManager.EnemyList.Count - 1];
 			GlobleManager.EnemyList [GlobleManager.EnemyList.Count - 1] = tempDate;
 
@@ -111,9 +106,8 @@ public class TypeSeclect : MonoBehaviour {
 			
 			Monster_icon.gameObject.SetActive (true);
 			
-			FightDate ExploreFight = new FightDate();
 			level = Random.Range (GlobleManager.globeAreaNum * 5 + 1, (GlobleManager.globeAreaNum + 1) * 5);
-			ExploreFight = FightDate.SetDate ( 
+			FightDate ExploreFight = FightDate.SetDate ( 
 			              GlobleManager.globeAreaNum,	
 			              Random.Range (1,Fight.AreaSpriteMgr.AreaspriteCard [GlobleManager.globeAreaNum].spriteCard.Count),
 			              level);

@@ -47,7 +47,6 @@ public class UIControl : MonoBehaviour
 	    Resources.UnloadUnusedAssets ();
     	System.GC.Collect ();
         GlobleManager.PlayerList.Clear();
-        CurrGroup = new CardGroup();
 		CurrGroup = CardGroupMgr.currGroup;
         GlobleManager.FightSprite.Clear();
         for (int i = 0; i < CurrGroup.spriteCard.Count; i++)
