@@ -20,7 +20,7 @@ public class ARExperienceCtrl : MonoBehaviour {
         CharacterFirst = CharacterFirstTemp;
         ItemCardWarn = ItemCardWarnTemp;
         sqlmanager.OpenSql(sqlmanager.DataBaseName);
-        GetAllCardDate val = new GetAllCardDate(sqlmanager);
+        new GetAllCardDate(sqlmanager);
         sqlmanager.CloseSql();
 
     }

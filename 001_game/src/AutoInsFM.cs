@@ -15,7 +15,7 @@ public class AutoInsFm :MonoBehaviour {
         GameObject _gameObject1 = (GameObject)Instantiate(FmIns);
         _gameObject1.GetComponentInChildren<MarkerBehaviour>().mMarkerID = 7;
         _gameObject1.AddComponent<DefaultTrackableEventHandler>();
-        GameObject c = (GameObject)Instantiate(ARcamera);
+        Instantiate(ARcamera);
         _gameObject.AddComponent<TurnOffBehaviour>();
         _gameObject1.AddComponent<TurnOffBehaviour>();
 	}

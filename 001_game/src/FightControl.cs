@@ -19,7 +19,6 @@ public class FightControl {
 	{
 		currGroup = new CardGroup ();
 		character = new Character ();
-		CardGroupMgr groupMgr = new CardGroupMgr ();
 		RanMonster = Random.Range (1,AreaSpriteMgr.AreaspriteCard[0].spriteCard.Count);
 		enemy_data.setID (AreaSpriteMgr.AreaspriteCard [0].spriteCard [RanMonster].id.Replace ("NO_", string.Empty));
 		enemy_data.setNAME (AreaSpriteMgr.AreaspriteCard [0].spriteCard [RanMonster].name);

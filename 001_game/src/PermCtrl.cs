@@ -20,7 +20,6 @@ public class PermCtrl : MonoBehaviour {
         }
 
 
-        GetAllCardDate s0 = new GetAllCardDate();
         SqlManager _sqlconn = new SqlManager();
         List<Card.SpriteCardInfo> list = new List<Card.SpriteCardInfo>();
         list.Add(GetAllCardDate.cardDateBase.spriteCard[0]);

@@ -57,8 +57,8 @@ public class test1 : MonoBehaviour {
 		_sqlconl.OpenSql(_sqlconl.DataBaseName);
 		_sqlconl.GetPlayerInfo();
 		_tempAreaInfo = new Fight.AreaSpriteMgr(_sqlconl);
-		Fight.CardGroupMgr _temp = new Fight.CardGroupMgr(_sqlconl);
-		GetAllCardDate _tmep = new GetAllCardDate(_sqlconl);
+		new Fight.CardGroupMgr(_sqlconl);
+		new GetAllCardDate(_sqlconl);
 		_sqlconl.CloseSql();
 		
 		yield return null;
