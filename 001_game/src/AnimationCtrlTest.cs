@@ -62,7 +62,7 @@ public class AnimationCtrlTest : MonoBehaviour
             info1.go.animation.Play(info1.animationName + "@" + nameList[nameList.Length - 1]);
              
             info=info2;
-            Invoke("ssss", info1.go.animation[info1.animationName + "@" + nameList[nameList.Length - 1]].length-0.2f);
+            Invoke("PlaySecondAnimation", info1.go.animation[info1.animationName + "@" + nameList[nameList.Length - 1]].length-0.2f);
         }
         else
         {
@@ -70,7 +70,7 @@ public class AnimationCtrlTest : MonoBehaviour
         }
     }
 
-    void ssss()
+    void PlaySecondAnimation()
     {
         if (info.spriteNO.Contains("_"))
         {

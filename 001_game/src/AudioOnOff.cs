@@ -8,14 +8,14 @@ public class AudioOnOff : MonoBehaviour
     public UIButtonSound[] unActiveBtn;
     public void Start()
     {
-       AudioSource[] go= FindSceneObjectsOfType(typeof(AudioSource)) as AudioSource[];
+       AudioSource[] audioSources= FindSceneObjectsOfType(typeof(AudioSource)) as AudioSource[];
 
-       foreach (var g in go)
+       foreach (var g in audioSources)
        {
            g.volume = GlobleManager.playerinfo.soundonoff;
        }
-       UIButtonSound[] go1 = FindSceneObjectsOfType(typeof(UIButtonSound)) as UIButtonSound[];
-       foreach (var g in go1)
+       UIButtonSound[] buttonSounds = FindSceneObjectsOfType(typeof(UIButtonSound)) as UIButtonSound[];
+       foreach (var g in buttonSounds)
        {
            g.volume = GlobleManager.playerinfo.soundonoff;
        }
