@@ -79,7 +79,7 @@ public class CardGroupCtrl : MonoBehaviour
             Destroy(per);
         }
         _cardShowList.Clear();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < CardGroupMgr.GROUP_NUM; i++)
         {
             if (CardGroupMgr.group[i].spriteCard.Count != 0 || CardGroupMgr.group[i].skillCard.Count != 0 || CardGroupMgr.group[i].itemCard.Count != 0)
             {
