@@ -671,8 +671,7 @@ public class SqlManager
         OpenSql(DataBaseName);
         Type type;
         object obj;
-        string ss = string.Empty;
-        type = System.Type.GetType(functionName_str) as Type;  
+        type = System.Type.GetType(functionName_str);  
 
         string s = string.Format("select * from PlayerInfo  where id='{0}'", 1);
         try
