@@ -315,39 +315,30 @@ return NSObject.UP_NSObject_instancesRespondToSelector("SKProduct", selectorName
 }
 public static bool ClassExists => InstancesRespondToSelector("init");
 public virtual bool downloadable { get {
-bool resultNative = UP_SKProduct_get_downloadable(Uuid);
-return resultNative;
+return UP_SKProduct_get_downloadable(Uuid);
 } }
 public virtual object[] downloadContentLengths { get {
 string resultNative = UP_SKProduct_get_downloadContentLengths(Uuid);
-object[] ret = _Serializer._Deserialize(resultNative) as object[];
-return ret;
+return _Serializer._Deserialize(resultNative) as object[];
 } }
 public virtual string downloadContentVersion { get {
-string resultNative = UP_SKProduct_get_downloadContentVersion(Uuid);
-return resultNative;
+return UP_SKProduct_get_downloadContentVersion(Uuid);
 } }
 public virtual string localizedDescription { get {
-string resultNative = UP_SKProduct_get_localizedDescription(Uuid);
-return resultNative;
+return UP_SKProduct_get_localizedDescription(Uuid);
 } }
 public virtual string localizedTitle { get {
-string resultNative = UP_SKProduct_get_localizedTitle(Uuid);
-return resultNative;
+return UP_SKProduct_get_localizedTitle(Uuid);
 } }
 public virtual decimal price { get {
-double resultNative = UP_SKProduct_get_price(Uuid);
-decimal ret = (decimal)System.Convert.ChangeType(resultNative, typeof(decimal));
-return ret;
+return (decimal)UP_SKProduct_get_price(Uuid);
 } }
 public virtual NSLocale priceLocale { get {
 string retNative = UP_SKProduct_get_priceLocale(Uuid);
-NSLocale ret = _ObjectCache._Create(typeof(NSLocale), retNative) as NSLocale;
-return ret;
+return _ObjectCache._Create(typeof(NSLocale), retNative) as NSLocale;
 } }
 public virtual string productIdentifier { get {
-string resultNative = UP_SKProduct_get_productIdentifier(Uuid);
-return resultNative;
+return UP_SKProduct_get_productIdentifier(Uuid);
 } }
 }
 }
