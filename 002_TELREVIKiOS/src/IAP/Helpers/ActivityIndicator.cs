@@ -18,15 +18,15 @@ namespace TELREVIK.iOS.IAP.Helpers {
 		
 		public void Show(string text) {
 			// Uses the root view controller's view when there is one, else the key window itself.
-			UIView vc;
+			UIView parentView;
 			if (UIApplication.SharedApplication().keyWindow.rootViewController != null
 				&& UIApplication.SharedApplication().keyWindow.rootViewController.view != null) {
-				vc = UIApplication.SharedApplication().keyWindow.rootViewController.view;
+				parentView = UIApplication.SharedApplication().keyWindow.rootViewController.view;
 			} else {
-				vc = UIApplication.SharedApplication().keyWindow;
+				parentView = UIApplication.SharedApplication().keyWindow;
 			}
 			
-			Rect viewBounds = vc.bounds;
+			Rect viewBounds = parentView.bounds;
 
 			if (_activityView == null) {
 				_activityView = new UIView(viewBounds);
@@ -61,7 +61,7 @@ namespace TELREVIK.iOS.IAP.Helpers {
 			// without stacking overlays.
 			if (_activityView.superview == null) {
 				_activityIndicator.StartAnimating();
-				vc.AddSubview(_activityView);
+				parentView.AddSubview(_activityView);
 			}
 			
 		}
