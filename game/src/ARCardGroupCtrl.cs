@@ -38,7 +38,6 @@ public class ARCardGroupCtrl : MonoBehaviour
 
         //编卡界面，卡册信息
         _sqlconn.OpenSql(_sqlconn.DataBaseName);
-        GetAllCardDate s0 = new GetAllCardDate();
         cardDateBase.spriteCard = _sqlconn.GetCardSpriteInfo();
         cardDateBase.skillCard = _sqlconn.GetCardSkillInfo();
         cardDateBase.itemCard = _sqlconn.GetCardItemInfo();

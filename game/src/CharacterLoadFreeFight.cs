@@ -75,7 +75,7 @@ public class CharacterLoadFreeFight : MonoBehaviour
                     startTime = Time.time;
                     GameObject _temp = (GameObject)GameObject.Instantiate(Resources.Load("Particles/" + "Seer_Effect_Appear"), _charactars.transform.position, _charactars.transform.rotation);// 粒子效果
                     _temp.transform.parent = parentTransform.transform;
-                    _tempSound = (GameObject)(GameObject)GameObject.Instantiate(Resources.Load("SoundPre/" + "Seer_Sound_Appear"));
+                    _tempSound = (GameObject)GameObject.Instantiate(Resources.Load("SoundPre/" + "Seer_Sound_Appear"));
                     _tempSound.GetComponent<AudioSource>().volume = GlobleManager.playerinfo.soundonoff;
 
                     StartCoroutine(waitforSound(_tempSound, _tempSound.GetComponent<AudioSource>().clip.length));

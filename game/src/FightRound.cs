@@ -152,7 +152,7 @@ public class FightRound : MonoBehaviour
 
 	            //添加一个音效
                 _tempSound = (GameObject) Instantiate(Resources.Load("SoundPre/Seer_Sound_Hit"));
-	            _tempSound.GetComponent<AudioSource>().volume = (float) GlobleManager.playerinfo.soundonoff;
+	            _tempSound.GetComponent<AudioSource>().volume = GlobleManager.playerinfo.soundonoff;
 	            
 
                 Invoke("waitforAnimation", 0.5f);
@@ -185,7 +185,7 @@ public class FightRound : MonoBehaviour
 
                     //添加一个音效
                 _tempSound = (GameObject)Instantiate(Resources.Load("SoundPre/" + _aList[b].id.Replace("Skill", "Sound")));
-                _tempSound.GetComponent<AudioSource>().volume = (float)GlobleManager.playerinfo.soundonoff;
+                _tempSound.GetComponent<AudioSource>().volume = GlobleManager.playerinfo.soundonoff;
 
 
                 Invoke("waitforAnimation", 2f);

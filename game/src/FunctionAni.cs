@@ -782,9 +782,8 @@ public class FunctionAni : MonoBehaviour {
             int power = Skilllist[int.Parse(SkillCardClick.ClickID)].power;
 
             int PlayerATK_BEFORE = (((PlayerATK[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
-            int EnemyATK_BEFORE = (((EnemyATK * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
             PlayerMP[TABindex] -= Skilllist[int.Parse(SkillCardClick.ClickID)].mp;
-            GameObject.Find("Player_Mp").transform.localScale -= new Vector3((float)Skilllist[int.Parse(SkillCardClick.ClickID)].mp, 0f, 0f);
+            GameObject.Find("Player_Mp").transform.localScale -= new Vector3(Skilllist[int.Parse(SkillCardClick.ClickID)].mp, 0f, 0f);
             Debug.Log(atk.Length);
             switch(atk)
             {       
@@ -793,11 +792,11 @@ public class FunctionAni : MonoBehaviour {
                     {
                         case 0:
                         EnemyHP -= ((((PlayerLevel[TABindex] * 2) / 5) + 2) * power * PlayerATK_BEFORE) / (EnemyDEF);
-                        GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3(power, 0f, 0f);
                             break;
                         case 1:
                         EnemyMP -= power;
-                        GameObject.Find("Enemy_Mp").transform.localScale -= new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Enemy_Mp").transform.localScale -= new Vector3(power, 0f, 0f);
                             break;
                         case 2:
                         EnemyATK -= power;
@@ -816,11 +815,11 @@ public class FunctionAni : MonoBehaviour {
                     {
                         case 0:
                         PlayerHP[TABindex] += ((((PlayerLevel[TABindex] * 2) / 5) + 2) * power * PlayerATK_BEFORE) / (EnemyDEF);
-                        GameObject.Find("Player_Hp").transform.localScale += new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Player_Hp").transform.localScale += new Vector3(power, 0f, 0f);
                             break;
                         case 1:
                         PlayerMP[TABindex] += power;
-                        GameObject.Find("Player_Mp").transform.localScale += new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Player_Mp").transform.localScale += new Vector3(power, 0f, 0f);
                             break;
                         case 2:
                         PlayerATK[TABindex] += power;
@@ -839,11 +838,11 @@ public class FunctionAni : MonoBehaviour {
                     {
                         case 0:
                         EnemyHP -= ((((PlayerLevel[TABindex] * 2) / 5) + 2) * power * PlayerATK_BEFORE) / (EnemyDEF);
-                        GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3(power, 0f, 0f);
                             break;
                         case 1:
                         EnemyMP -= power;
-                        GameObject.Find("Enemy_Mp").transform.localScale -= new Vector3((float)power, 0f, 0f);
+                        GameObject.Find("Enemy_Mp").transform.localScale -= new Vector3(power, 0f, 0f);
                             break;
                         case 2:
                         EnemyATK -= power;
@@ -1093,7 +1092,7 @@ public class FunctionAni : MonoBehaviour {
             }
             TABindex = iconindex1;
             GameObject.Find("Player_Hp").transform.localScale = new Vector3(((float)PlayerHP[TABindex] / fightcontrol.GetPlayerHP(TABindex)) * 255f, 26f, 0f);
-            GameObject.Find("Player_Mp").transform.localScale = new Vector3((float)PlayerMP[TABindex], 26f, 0f);
+            GameObject.Find("Player_Mp").transform.localScale = new Vector3(PlayerMP[TABindex], 26f, 0f);
 			IsHitAni = true;
             Isplay_player = false;
         }
@@ -1151,7 +1150,6 @@ public class FunctionAni : MonoBehaviour {
                 }
                 else
                 {
-                    int EnemyATK_BEFORE = (((EnemyATK * 2) + Enemyquality + 63) * EnemyLevel / 100 + 5) * 10;
                     PlayerHP[TABindex] -= 30;
                     GameObject.Find("Player_Hp").transform.localScale -= new Vector3(30f, 0f, 0f);
                 }
@@ -1209,7 +1207,7 @@ public class FunctionAni : MonoBehaviour {
                 int PlayerATK_BEFORE = (((PlayerATK[TABindex] * 2) + Playerquality[TABindex] + 63) * PlayerLevel[TABindex] / 100 + 5) * 10;
 				Debug.Log("atk::" + PlayerATK_BEFORE);
                 EnemyHP -= 20;
-                GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3((float)20 / fightcontrol.GetEnemyHP() * 255f, 0f, 0f);//一张图片 
+                GameObject.Find("Enemy_Hp").transform.localScale -= new Vector3(20f / fightcontrol.GetEnemyHP() * 255f, 0f, 0f);//一张图片 
                 enemyobj.animation.Play("hit_hurt@" + Enemy_ID);
                 action1 = "hit_hurt@" + Enemy_ID;
                 IsHitAni = false;

@@ -73,7 +73,7 @@ public class SqlManager
                     // finishes before db.Open so the opened file holds the whole database.
                     using (var stream = new FileStream(dataPath, FileMode.Create, FileAccess.Write))
                     {
-                        stream.Write((byte[])dbvalue, 0, dbvalue.Length);
+                        stream.Write(dbvalue, 0, dbvalue.Length);
                         log = log + "\nCopy database from streaminAssets to persistentDataPath: " + dataPath;
                     }
                     db.Open(dataPath);
@@ -842,7 +842,7 @@ public class SqlManager
         int ts = 0;
         while (r.Step())
         {
-            ts += r.GetInteger("cost")* (int)Mathf.Pow((float)r.GetInteger("exp"), 1.0f / 3.0f);
+            ts += r.GetInteger("cost")* (int)Mathf.Pow(r.GetInteger("exp"), 1.0f / 3.0f);
         }
         r.Release();
         return ts;
@@ -882,7 +882,7 @@ public class SqlManager
         string s = "SELECT Exp from PlayerInfo WHERE id=1";
         r = new SQLiteQuery(db, s);
         r.Step();
-        int ts = (int)Mathf.Pow((float)r.GetInteger("Exp"), 1.0f / 3.0f);
+        int ts = (int)Mathf.Pow(r.GetInteger("Exp"), 1.0f / 3.0f);
         r.Release();
         return ts;
     }

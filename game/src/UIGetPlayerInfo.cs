@@ -61,7 +61,7 @@ public class UIgetplayerinfo : MonoBehaviour {
         }
         playCost.text = GlobleManager.playerinfo.cost.ToString();
         playVitality.text = GlobleManager.playerinfo.vitality + "/50";
-        Vitalily.sliderValue = ((float)GlobleManager.playerinfo.vitality/50.0f);
+        Vitalily.sliderValue = (GlobleManager.playerinfo.vitality/50.0f);
         playNameInput.text = GlobleManager.playerinfo.name;
 
         // Every avatar button shows the current headId in all three states and in its child

@@ -7,7 +7,6 @@ public class GetCharacterData : MonoBehaviour
 { 
 	public static List<Card.SpriteCardInfo> spriteCard = new List<Card.SpriteCardInfo>();
 	void Start () {
-		var temp = new GetAllCardDate();
 
         //伤害系数
         if (GlobleManager.CharacterListFreeFightSkillDamage.ContainsKey("Seer_Effect_Appear") == false)
