@@ -316,8 +316,8 @@ public class FunctionAR : MonoBehaviour
         if (SkillCardClick.IsDestory)
         {
       
-            Vector3 aa = GameObject.Find("Player_Mp").transform.localScale;
-            if (aa.x > 2)
+            Vector3 mpBarScale = GameObject.Find("Player_Mp").transform.localScale;
+            if (mpBarScale.x > 2)
             {
                 ViewIcon();
                 FunctionClick.IsFUNC = true;
